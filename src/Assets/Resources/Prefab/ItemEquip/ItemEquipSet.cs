@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class ItemEquipSet : MonoBehaviour
+{
+		void Awake(){
+		}
+
+		// Use this for initialization
+		void Start () {
+		transform.localScale = new Vector2(1,1);
+		transform.localPosition = new Vector2(0,1708);
+		}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AlbumReformScrollView : UnityEngine.EventSystems.UIBehaviour, IInfiniteScrollSetup {
+    private KakinItemController kakinItemController;
+    public void OnPostSetupItems() {
+        InfiniteScroll infScrollComponent = GetComponent<InfiniteScroll>();
+        infScrollComponent.onUpdateItem.AddListener(OnUpdateItem);
+        
+        this.GetComponentInParent<ScrollRect>().movementType = ScrollRect.MovementType.Clamped;
+
+        RectTransform rectTransform = this.GetComponent<RectTransform>();
+
+        Vector2 sizeDelta = rectTransform.sizeDelta;
+        sizeDelta.x = (infScrollComponent.ItemScale+0) * this.kakinItemController.reformDataList.Count;
+        rectTransform.sizeDelta = sizeDelta;
+    }
+
+    public void OnUpdateItem( int itemCount, GameObject obj ) {
+        kakinItemController = GameObject.FindGameObjectWithTag( "GameManager" ).GetComponent<KakinItemController>();
+        if( itemCount < 0 || itemCount >= this.kakinItemController.reformDataList.Count) {
+            obj.SetActive( false );
+        } else {
+            obj.SetActive( true );
+            DetailReformButton detailAlbumReformButton = obj.GetComponentInChildren<DetailReformButton>();
+            detailAlbumReformButton.UpdateItem( itemCount, ( KakinReformItemData )this.kakinItemController.reformDataList[itemCount] );
+        }
+    }
+}
