@@ -14,9 +14,11 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
+		/// <summary>With typeof(RectTransform) among the types the object's transform is a RectTransform (a UI object), as in Unity.</summary>
+		public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
 		{
-			foreach (Type t in components) AddComponent(t);
+			foreach (Type t in components)
+				if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
 		}
 		internal GameObject(string name, bool rect)
 		{

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using SaveData;
 
 public class CharactorTap : MonoBehaviour {
 

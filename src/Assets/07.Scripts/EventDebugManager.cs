@@ -1,5 +1,4 @@
 using UnityEngine;
-using SaveData;
 
 public class EventDebugManager : MonoBehaviour {
 

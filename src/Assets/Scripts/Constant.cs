@@ -239,6 +239,7 @@ public class Constant : MonoBehaviour {
 	public static string[] ALB_AGE_STRINGS =  new string[]{"12歳～13歳", "14歳～16歳", "17歳～19歳", "20歳～21歳"};
 	
 	public static string[] ALBUM_SET_NAME =  {"daughterSet", "itemSet", "npcsSet", "historySet", "endingSet"};
+	public enum ALBUM_SETS { DAUGHTER, ITEM, NPCS, HIST, ENDING }
 	public static string ALBUM_NPC_DIR =  "Npc/";
 	
 	// おつきあいする女性のパラー最大値、最小値

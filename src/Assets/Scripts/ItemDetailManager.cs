@@ -98,7 +98,7 @@ public class ItemDetailManager : MonoBehaviour {
     /// <summary>
     /// アイテムタイプ定数
     /// </summary>
-    private enum ITEM_TYPE
+    public enum ITEM_TYPE
     {
         NECKLACE = 0,
         USE,

@@ -368,7 +368,7 @@ public class UIManager : MonoBehaviour {
 		hash.Add( "time" , 0.2f);
 		hash.Add( "islocal" , true);
 		hash.Add( "easetype" , iTween.EaseType.linear);
-		if (toFlg == Constant.PANEL_TO_INOUT.TOP_POSI) {
+		if (toFlg == Constant.PANEL_TO_INOUT.TO_IN) {
 			hash.Add( "y", Constant.MAIN_BOTTOM_PANEL_POSI_NORMAL);
 		} else {
 			hash.Add( "y", Constant.MAIN_BOTTOM_PANEL_POSI_OUT);

@@ -1,5 +1,4 @@
 using System.Collections;
-using LitJson;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

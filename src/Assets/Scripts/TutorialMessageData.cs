@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class TutorialMessageData : ScriptableObject
+{
+	public List<Sheet> sheets = new List<Sheet>();
+
+	[System.Serializable]
+	public class Sheet
+	{
+		public string name;
+		public List<Param> list = new List<Param>();
+	}
+
+	[System.Serializable]
+	public class Param
+	{
+		public string message;
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class OpeningData : ScriptableObject
+{
+	public List<Sheet> sheets = new List<Sheet>();
+
+	[System.Serializable]
+	public class Sheet
+	{
+		public string name;
+		public List<Param> list = new List<Param>();
+	}
+
+	[System.Serializable]
+	public class Param
+	{
+		public string Story;
+		public float Time;
+	}
+}
