@@ -65,13 +65,9 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value) { return StartCoroutine(methodName, value, true); }
 		Coroutine StartCoroutine(string methodName, object value, bool hasValue)
 		{
+			// A method that is no coroutine has simply run, as in Unity.
 			object r = EngineLoop.Call(this, methodName, value, hasValue);
-			if (!(r is IEnumerator))
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			return StartCoroutine((IEnumerator)r, methodName);
+			return r is IEnumerator ? StartCoroutine((IEnumerator)r, methodName) : null;
 		}
 		Coroutine StartCoroutine(IEnumerator routine, string methodName)
 		{

@@ -52,9 +52,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>Makes a prefab asset: an object tree outside every scene that never runs, for Instantiate and Resources.Load.</summary>
-		public static GameObject NewPrefab(string name)
+		public static GameObject NewPrefab(string name, params Type[] components)
 		{
-			GameObject go = new GameObject(name);
+			GameObject go = new GameObject(name, components);
 			go.m_Asset = true;
 			RemoveRoot(go);
 			return go;

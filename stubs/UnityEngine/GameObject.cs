@@ -120,8 +120,10 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver, true); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options, false); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { SendMessage(methodName, value, options, true); }
+		/// <summary>Messages are not sent to inactive objects, as in Unity.</summary>
 		void SendMessage(string methodName, object value, SendMessageOptions options, bool hasValue)
 		{
+			if (!activeInHierarchy) return;
 			bool received = false;
 			foreach (Component c in m_Components.ToArray())
 				if (c is MonoBehaviour && EngineLoop.Message((MonoBehaviour)c, methodName, value, hasValue)) received = true;

@@ -104,6 +104,7 @@ namespace UnityEngine
 			if (parent != null) root.transform.SetParent(parent, false);
 			if (position.HasValue) root.transform.position = position.Value;
 			if (rotation.HasValue) root.transform.rotation = rotation.Value;
+			EngineLoop.UpdateActivation(root);
 			EngineLoop.EndBatch();
 			return original is Component ? (Object)objMap[original] : root;
 		}

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.WWW: a download a coroutine can yield on. http(s) goes through HttpClient in the background,
+// Stand-in for UnityEngine.WWW: a download a coroutine can yield on. http(s) goes through HttpClient (finished before the
+// next simulated frame, so the clock stays the same from run to run),
 // file:// reads the file system; text, bytes, error (null when it went well), textureNonReadable, GetAudioClip.
 using System;
 using System.IO;
@@ -23,7 +24,7 @@ namespace UnityEngine
 			if (url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 				ReadFile(url);
 			else if (url != null && (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase)))
-				Task.Run(() => Fetch(url));
+				Fetch(url).GetAwaiter().GetResult();
 			else
 				Finish(null, "<url> malformed");
 		}

@@ -1,31 +1,11 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-public class SaveTests : IDisposable
+public class SaveTests : GameTest
 {
-	readonly string dataPath = Path.Combine(Path.GetTempPath(), "pg2-test-" + Guid.NewGuid().ToString("N"));
-
-	public SaveTests()
-	{
-		Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, dataPath);
-		EngineLoop.Reset();
-		PlayerPrefs.Reload();
-	}
-
-	public void Dispose()
-	{
-		EngineLoop.Reset();
-		Directory.Delete(dataPath, true);
-	}
-
 	static GameData NewGameDataObject()
 	{
 		GameObject go = new GameObject("GameData");
-		go.tag = "GameData";
 		go.AddComponent<FileController>();
 		return go.AddComponent<GameData>();
 	}
@@ -40,8 +20,7 @@ public class SaveTests : IDisposable
 		gameData.itemList.Add(new SaveData.MyItemData { itemNo = 7, itemDetail = new ItemData.Param { item_cd = 3, item_name = "ribbon" } });
 		gameData.Save();
 
-		EngineLoop.Reset();
-		PlayerPrefs.Reload();
+		Restart();
 		GameData restarted = NewGameDataObject();
 		restarted.Load();
 

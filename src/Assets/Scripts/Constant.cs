@@ -27,7 +27,7 @@ public class Constant : MonoBehaviour {
 
 	// ぽけが２
 	
-	public static string DATA_DOMAIN = "http://203.0.113.10:10080/pokega/normal";
+	public static string DATA_DOMAIN = System.Environment.GetEnvironmentVariable("DATA_DOMAIN") ?? "http://203.0.113.10:10080/pokega/normal";
 	
 	// バージョン
 	public static string ANDROID_GAME_VERSION = "1.00";

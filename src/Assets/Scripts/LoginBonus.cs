@@ -240,8 +240,8 @@ public class LoginBonus : MonoBehaviour {
 			
 			Image morrowPanelImg = morrowPanelObj.transform.Find ("getImg").GetComponentInChildren<Image>();
 			Text morrowPanelTxt = morrowPanelObj.transform.Find ("getTxt").GetComponentInChildren<Text>();
-			morrowPanelImg.sprite = GetLoginBonusSprite(logboData.sheets[0].list[gameData.loginCount+1].bonus);
-			morrowPanelTxt.text = "明日は " + logboData.sheets[0].list[gameData.loginCount+1].quantity + logboData.sheets[0].list[gameData.loginCount+1].unit;
+			morrowPanelImg.sprite = GetLoginBonusSprite(logboData.sheets[0].list[gameData.loginCount].bonus);
+			morrowPanelTxt.text = "明日は " + logboData.sheets[0].list[gameData.loginCount].quantity + logboData.sheets[0].list[gameData.loginCount].unit;
 			morrowPanelTxt.text = morrowPanelTxt.text + " プレゼント！";
 			
 			//明日ぴょんぴょんするのを作る（最終マスの場合は次の画面にないので作らない）
