@@ -27,7 +27,7 @@ public static class Player
 	}
 
 	/// <summary>Waits until the condition holds, at most the given seconds; true when it held.</summary>
-	public static bool WaitFor(Func<bool> condition, float seconds)
+	public static bool WaitFor(Func<bool> condition, float seconds = 10)
 	{
 		for (float t = 0; t < seconds; t += Time.FrameLength)
 		{

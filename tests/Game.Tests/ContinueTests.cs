@@ -23,7 +23,7 @@ public class ContinueTests : GameTest
 		Player.Launch();
 		Player.Wait(11);
 		Player.Tap("Start");
-		Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == scene));
+		Assert.True(Player.WaitFor(() => SceneManager.GetActiveScene().name == scene));
 
 		Assert.Equal(name, Data.activeGirl.name);
 		Assert.Equal(4321, Data.money);

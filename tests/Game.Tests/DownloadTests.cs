@@ -1,30 +1,11 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-
-/// <summary>Frames with real time between them, for what waits on the server stand-in.</summary>
-static class Frames
-{
-	/// <summary>Runs frames, a millisecond apart, until the condition holds (at most the real seconds given).</summary>
-	public static bool Until(Func<bool> condition, double seconds = 10)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!condition())
-		{
-			if (watch.Elapsed.TotalSeconds > seconds) return false;
-			EngineLoop.Frame();
-			Thread.Sleep(1);
-		}
-		return true;
-	}
-}
 
 public class DownloadTests : GameTest
 {
@@ -88,7 +69,7 @@ public class DownloadTests : GameTest
 		Assert.Contains(Build.Data<TipsData>().sheets[0].list, t => t.tips == tip);
 
 		bool partway = false;
-		Assert.True(Frames.Until(() =>
+		Assert.True(Player.WaitFor(() =>
 		{
 			GameObject fill = GameObject.Find("FileDownLoad/Fill");
 			if (fill != null && fill.GetComponent<Image>().fillAmount > 0 && fill.GetComponent<Image>().fillAmount < 1) partway = true;
@@ -129,7 +110,7 @@ public class DownloadTests : GameTest
 		WithDownloadServer(address, () =>
 		{
 			StartLoading();
-			Assert.True(Frames.Until(() => GameObject.Find("ui_popup_place/ServerOut(Clone)") != null));
+			Assert.True(Player.WaitFor(() => GameObject.Find("ui_popup_place/ServerOut(Clone)") != null));
 			Player.Tap("ServerOut(Clone)/OkButton");
 			Assert.True(Application.quitRequested);
 		});
@@ -143,7 +124,7 @@ public class DownloadTests : GameTest
 		WithDownloadServer(address, () =>
 		{
 			StartLoading();
-			Assert.True(Frames.Until(() => GameObject.Find("DownLoadError") != null));
+			Assert.True(Player.WaitFor(() => GameObject.Find("DownLoadError") != null));
 			Player.Wait(1);
 			Assert.Single(UnityEngine.Object.FindObjectsOfType<DownLoadError>());
 			Assert.Equal("Loading", SceneManager.GetActiveScene().name);

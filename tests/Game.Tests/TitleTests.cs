@@ -28,9 +28,9 @@ public class TitleTests : GameTest
 	public void ThePresentPopupThenTheNewsComeFromTheServerAndTheNewsShowsOnce()
 	{
 		Player.Launch();
-		Assert.True(Frames.Until(() => GameObject.Find("PresentWindow(Clone)") != null));
+		Assert.True(Player.WaitFor(() => GameObject.Find("PresentWindow(Clone)") != null));
 		Player.Tap("PresentWindow(Clone)/CloseButton");
-		Assert.True(Frames.Until(() => GameObject.Find("TitleInfoPlace/TitleInfoWindow/closeButtonSet1") != null));
+		Assert.True(Player.WaitFor(() => GameObject.Find("TitleInfoPlace/TitleInfoWindow/closeButtonSet1") != null));
 		Assert.Equal("ポケットガール2へようこそ！", GameObject.Find("TitleInfoWindow/InfoText").GetComponent<Text>().text.Trim());
 		Player.Tap("closeButtonSet1/CloseButton");
 		Player.Wait(0.1f);
@@ -39,8 +39,8 @@ public class TitleTests : GameTest
 		PlayerPrefs.Save();
 		Restart();
 		Player.Launch();
-		Assert.True(Frames.Until(() => GameObject.Find("PresentWindow(Clone)") != null));
+		Assert.True(Player.WaitFor(() => GameObject.Find("PresentWindow(Clone)") != null));
 		Player.Tap("PresentWindow(Clone)/CloseButton");
-		Assert.False(Frames.Until(() => GameObject.Find("TitleInfoWindow") != null, 1));
+		Assert.False(Player.WaitFor(() => GameObject.Find("TitleInfoWindow") != null, 1));
 	}
 }
