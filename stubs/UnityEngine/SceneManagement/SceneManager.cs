@@ -28,8 +28,8 @@ namespace UnityEngine.SceneManagement
 		/// <summary>Loads at the end of the current frame, as Unity does.</summary>
 		public static void LoadScene(string name)
 		{
-			if (!s_Builders.ContainsKey(name)) throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
-			s_Pending = name;
+			if (s_Builders.ContainsKey(name)) s_Pending = name;
+			else Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
 		}
 
 		internal static bool TakePending(out string name)
