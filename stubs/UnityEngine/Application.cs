@@ -67,11 +67,11 @@ namespace UnityEngine
 			openedURLs.Add(url);
 		}
 
-		/// <summary>Writes a blank PNG of the screen's size; a relative name lands in persistentDataPath as on the phone.</summary>
+		/// <summary>Writes a blank PNG; a relative name lands in persistentDataPath as on the phone.</summary>
 		public static void CaptureScreenshot(string filename)
 		{
 			string path = Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename);
-			File.WriteAllBytes(path, Texture2D.BlankPng(Screen.width, Screen.height));
+			File.WriteAllBytes(path, Texture2D.BlankPng);
 			Debug.Log("Application.CaptureScreenshot: " + filename);
 		}
 

@@ -128,10 +128,10 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A clip named after the file; its length read from a WAV header (0, unknown, for other formats).</summary>
+		/// <summary>A clip named after the file, of unknown length (0: a source plays it until stopped).</summary>
 		public AudioClip GetAudioClip(bool threeD)
 		{
-			return new AudioClip(Path.GetFileNameWithoutExtension(m_Url ?? ""), m_Done ? AudioClip.WavLength(m_Bytes) : 0f);
+			return new AudioClip(Path.GetFileNameWithoutExtension(m_Url ?? ""), 0f);
 		}
 	}
 }

@@ -8,9 +8,6 @@ namespace UnityEngine.EventSystems
 	public static class PointerInput
 	{
 		static PointerEventData s_Data;
-		static GameObject s_LastPress;
-		static float s_LastPressTime;
-		static int s_ClickCount;
 
 		/// <summary>The press in progress (between Down and Up), or null.</summary>
 		public static PointerEventData current { get { return s_Data; } }
@@ -37,11 +34,6 @@ namespace UnityEngine.EventSystems
 			Enter(data, target);
 			GameObject pressed = ExecuteEvents.ExecuteHierarchy(target, data, ExecuteEvents.pointerDownHandler);
 			if (pressed == null) pressed = ExecuteEvents.GetEventHandler<IPointerClickHandler>(target);
-			float now = Time.unscaledTime;
-			s_ClickCount = pressed != null && pressed == s_LastPress && now - s_LastPressTime < 0.3f ? s_ClickCount + 1 : 1;
-			data.clickCount = s_ClickCount;
-			data.clickTime = s_LastPressTime = now;
-			s_LastPress = pressed;
 			data.pointerPress = pressed;
 			data.rawPointerPress = target;
 			data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(target);
@@ -60,8 +52,7 @@ namespace UnityEngine.EventSystems
 			if (data.pointerDrag == null) return;
 			if (!data.dragging)
 			{
-				float threshold = EventSystem.current != null ? EventSystem.current.pixelDragThreshold : 10;
-				if (data.useDragThreshold && (position - data.pressPosition).magnitude < threshold) return;
+				if ((position - data.pressPosition).magnitude < 10) return;   // the drag threshold, in pixels
 				ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.beginDragHandler);
 				data.dragging = true;
 			}
@@ -103,14 +94,6 @@ namespace UnityEngine.EventSystems
 			data.dragging = false;
 			data.pointerDrag = null;
 			Exit(data);
-		}
-
-		/// <summary>A swipe on target from one point to another in the given number of moves, without frames between them.</summary>
-		public static void Swipe(GameObject target, Vector2 from, Vector2 to, int steps)
-		{
-			Down(target, from);
-			for (int i = 1; i <= steps; i++) Move(from + (to - from) * ((float)i / steps));
-			Up();
 		}
 
 		static void Enter(PointerEventData data, GameObject target)

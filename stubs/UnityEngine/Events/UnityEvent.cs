@@ -87,10 +87,6 @@ namespace UnityEngine.Events
 	{
 		[SerializeField] internal List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-		public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
-		public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].target; }
-		public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].methodName; }
-
 		/// <summary>Removes the listeners added from scripts; those set in the inspector stay, as in Unity.</summary>
 		public abstract void RemoveAllListeners();
 
@@ -113,7 +109,6 @@ namespace UnityEngine.Events
 			m_PersistentCalls.Add(p);
 		}
 		internal PersistentCall LastPersistent { get { return m_PersistentCalls[m_PersistentCalls.Count - 1]; } }
-		internal void RemovePersistent(int index) { m_PersistentCalls.RemoveAt(index); }
 	}
 
 	[Serializable]
@@ -122,7 +117,6 @@ namespace UnityEngine.Events
 		[NonSerialized] readonly List<Delegate> m_Calls = new List<Delegate>();
 
 		public void AddListener(UnityAction call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
 		public override void RemoveAllListeners() { m_Calls.Clear(); }
 		public void Invoke() { InvokeAll(m_Calls, new object[0], d => ((UnityAction)d)()); }
 	}
@@ -133,7 +127,6 @@ namespace UnityEngine.Events
 		[NonSerialized] readonly List<Delegate> m_Calls = new List<Delegate>();
 
 		public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
 		public override void RemoveAllListeners() { m_Calls.Clear(); }
 		public void Invoke(T0 arg0) { InvokeAll(m_Calls, new object[] { arg0 }, d => ((UnityAction<T0>)d)(arg0)); }
 	}
@@ -144,7 +137,6 @@ namespace UnityEngine.Events
 		[NonSerialized] readonly List<Delegate> m_Calls = new List<Delegate>();
 
 		public void AddListener(UnityAction<T0, T1> call) { m_Calls.Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { m_Calls.Remove(call); }
 		public override void RemoveAllListeners() { m_Calls.Clear(); }
 		public void Invoke(T0 arg0, T1 arg1) { InvokeAll(m_Calls, new object[] { arg0, arg1 }, d => ((UnityAction<T0, T1>)d)(arg0, arg1)); }
 	}
