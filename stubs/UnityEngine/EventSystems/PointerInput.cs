@@ -37,7 +37,6 @@ namespace UnityEngine.EventSystems
 			data.pointerPress = pressed;
 			data.rawPointerPress = target;
 			data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(target);
-			if (data.pointerDrag != null) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.initializePotentialDrag);
 			return data;
 		}
 
