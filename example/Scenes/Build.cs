@@ -54,6 +54,22 @@ public static class Build
 		return Button(parent, name, (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), target, method));
 	}
 
+	/// <summary>A button calling the action with the int fixed in the inspector, wired as a persistent listener.</summary>
+	public static Button Button(Transform parent, string name, UnityAction<int> onClick, int argument)
+	{
+		Button b = Button(parent, name, null);
+		UnityEventTools.AddIntPersistentListener(b.onClick, onClick, argument);
+		return b;
+	}
+
+	/// <summary>A LongPressButton on the object whose long press calls the action, wired as a persistent listener.</summary>
+	public static LongPressButton LongPress(GameObject go, UnityAction onLongPress)
+	{
+		LongPressButton press = go.AddComponent<LongPressButton>();
+		UnityEventTools.AddPersistentListener(press.onLongPress, onLongPress);
+		return press;
+	}
+
 	/// <summary>A data asset: src/Assets/Data/NAME.json read into a new ScriptableObject of that type.</summary>
 	public static T Data<T>() where T : ScriptableObject
 	{

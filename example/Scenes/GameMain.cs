@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEditor.Events;
 
 /// <summary>"GameMain": the main screen (GameManager, the header and menu of UIManager, news, background, the girl) and the prefabs it instantiates.</summary>
-public static class GameMainBuilder
+public static partial class GameMainBuilder
 {
 	public static void Build()
 	{
@@ -44,6 +44,22 @@ public static class GameMainBuilder
 
 		Ui(setUi, windowPlace);
 		Resources.Register(Constant.CHARA_PREFAB + "chara0", Chara(0));
+		Npcs();
+	}
+
+	/// <summary>The NPCs of the events and the album ("Npc/npc0" … "npc9", tag "Npc"): a face with its eight expressions.</summary>
+	static void Npcs()
+	{
+		for (int i = 0; i < 10; i++)
+		{
+			GameObject prefab = global::Build.Prefab("npc" + i, typeof(NPCManager));
+			prefab.tag = "Npc";
+			NPCManager npc = prefab.GetComponent<NPCManager>();
+			npc.face = global::Build.Image(prefab.transform, "face");
+			npc.faceSprites = new Sprite[8];
+			for (int f = 0; f < 8; f++) npc.faceSprites[f] = Resources.Load<Sprite>("Npc/face/npc" + i + "_" + f);
+			Resources.Register(Constant.ALBUM_NPC_DIR + "npc" + i, prefab);
+		}
 	}
 
 	/// <summary>Set_UI (tag "UI"): the header (year/month, name, crystal, money, heart, renown), the menu buttons and the adventure timer.</summary>

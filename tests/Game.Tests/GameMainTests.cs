@@ -6,21 +6,6 @@ using Xunit;
 
 public class GameMainTests : GameTest
 {
-	/// <summary>Launches the title (which loads the save), lets the test prepare the game data, then goes to the main screen.</summary>
-	static void StartMain(Action<GameData> prepare)
-	{
-		Player.Launch();
-		Player.Wait(0.1f);
-		prepare(Data);
-		SceneManager.LoadScene("GameMain");
-		Player.Wait(3);
-	}
-
-	static string TextOf(string name)
-	{
-		return GameObject.Find(name).GetComponent<Text>().text;
-	}
-
 	[Fact]
 	public void MainScreenComesUpForANewGirl()
 	{

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -31,6 +33,21 @@ public abstract class GameTest : IDisposable
 		EngineLoop.Reset();
 		PlayerPrefs.Reload();
 		Application.quitRequested = false;
+	}
+
+	/// <summary>Launches the title (which loads the save), lets the test prepare the game data, then goes to the main screen.</summary>
+	protected static void StartMain(Action<GameData> prepare)
+	{
+		Player.Launch();
+		Player.Wait(0.1f);
+		prepare(Data);
+		SceneManager.LoadScene("GameMain");
+		Player.Wait(3);
+	}
+
+	protected static string TextOf(string name)
+	{
+		return GameObject.Find(name).GetComponent<Text>().text;
 	}
 
 	protected static GameData Data { get { return GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>(); } }

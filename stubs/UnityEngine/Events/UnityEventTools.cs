@@ -16,6 +16,11 @@ namespace UnityEditor.Events
 			unityEvent.AddPersistent(call, PersistentListenerMode.Bool);
 			unityEvent.LastPersistent.boolArgument = argument;
 		}
+		public static void AddIntPersistentListener(UnityEventBase unityEvent, UnityAction<int> call, int argument)
+		{
+			unityEvent.AddPersistent(call, PersistentListenerMode.Int);
+			unityEvent.LastPersistent.intArgument = argument;
+		}
 		public static void AddObjectPersistentListener<T>(UnityEventBase unityEvent, UnityAction<T> call, T argument) where T : UnityEngine.Object
 		{
 			unityEvent.AddPersistent(call, PersistentListenerMode.Object);
