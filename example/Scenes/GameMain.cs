@@ -43,8 +43,9 @@ public static partial class GameMainBuilder
 		game.exitWindow = ExitWindowPrefab();
 
 		Ui(setUi, windowPlace);
-		Resources.Register(Constant.CHARA_PREFAB + "chara0", Chara(0));
+		for (int step = 0; step < 16; step++) Resources.Register(Constant.CHARA_PREFAB + "chara" + step, Chara(step));
 		Npcs();
+		DebugTools(root, game);
 	}
 
 	/// <summary>The NPCs of the events and the album ("Npc/npc0" … "npc9", tag "Npc"): a face with its eight expressions.</summary>
@@ -122,6 +123,7 @@ public static partial class GameMainBuilder
 		ui.transitionFilter = transition.gameObject;
 
 		ui.hartEffect = new GameObject[] { global::Build.Prefab("HartUp"), global::Build.Prefab("HartDown") };
+		ui.AlbumSet = AlbumSet();
 	}
 
 	/// <summary>The news window InfoBoardManager opens: the news lines, or the advert with its two answers.</summary>

@@ -11,5 +11,6 @@ public static class Scenes
 		SceneManager.Register("NameMaking", NameMakingBuilder.Build);
 		SceneManager.Register("LoginBonus", LoginBonusBuilder.Build);
 		SceneManager.Register("GameMain", GameMainBuilder.Build);
+		SceneManager.Register("DebugScene", DebugSceneBuilder.Build);
 	}
 }

@@ -9,6 +9,6 @@ public class EndingButton : MonoBehaviour
 	public void SelectEndingButton()
 	{
 		SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.SELECT);
-		GameObject.Find(Constant.GO_ALBUM_HISTORY_WINDOW).GetComponent<AlbumHistorySet>().StartEndingReplay();
+		GameObject.Find(Constant.ALBUM_SET_NAME[(int)Constant.ALBUM_SETS.HIST]).GetComponent<AlbumHistorySet>().StartEndingReplay();
 	}
 }

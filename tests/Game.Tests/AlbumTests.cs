@@ -1,0 +1,80 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class AlbumTests : GameTest
+{
+	static void OpenAlbum(System.Action<GameData> prepare)
+	{
+		StartMain(data => { data.saveData.firstFlg = false; data.saveData.tutoFlg_adv = false; prepare(data); });
+		Player.Tap("AlbumButton");
+		Player.Wait(2);
+	}
+
+	[Fact]
+	public void AlbumShowsTheUnlockedStagesAndAGirlsDetail()
+	{
+		OpenAlbum(data => data.unlockStageData[0, 0] = true);
+		Assert.NotNull(GameObject.Find("AlbumWindow/SetBase/daughterSet"));
+		Player.Tap("discriptionClose");
+		Assert.False(GameObject.Find("GameData").GetComponent<FileController>().load().albumFirstFlg);
+
+		Player.Tap("stageNext");
+		Assert.Equal("14歳～16歳", TextOf("lblAge"));
+		Assert.True(GameObject.Find("btnDaughter_1").GetComponent<Button>().enabled);
+		Assert.False(GameObject.Find("btnDaughter_2").GetComponent<Button>().enabled);
+		Player.Tap("btnDaughter_1");
+		Player.Wait(1);
+		CharactorTap chara = GameObject.Find("AlbumDaughterDetailWindow/charactorPlace/chara").GetComponent<CharactorTap>();
+		Assert.Equal("Chara/body/chara1body_full", chara.charactorBaseBody.sprite.texture.name);
+		Player.Tap("face3");
+		Assert.Equal("Chara/face/face_1_3_full", chara.charactorBaseFace.sprite.texture.name);
+	}
+
+	[Fact]
+	public void ItemsShowTheOwnedOnesAndTheCompletion()
+	{
+		OpenAlbum(data => data.itemCompAry[0] = true);
+		Player.Tap("tabItems");
+		Player.Wait(1);
+		Assert.Equal("4 %", TextOf("lblComp"));
+		Assert.True(GameObject.Find("btnItem_0").GetComponent<Button>().enabled);
+		Assert.False(GameObject.Find("btnItem_1").GetComponent<Button>().enabled);
+	}
+
+	[Fact]
+	public void NpcsShowTheirProfileAndPicture()
+	{
+		OpenAlbum(data => { });
+		Player.Tap("tabNpcs");
+		Player.Wait(1);
+		Assert.Equal("1 ページ", TextOf("lblPages"));
+		Player.Tap("btnNpc_3");
+		NPCCharaData.Param row = Build.Data<NPCCharaData>().sheets[0].list[3];
+		Assert.Equal(row.Name, TextOf("charaName"));
+		Assert.Equal(row.Description, TextOf("charaDesc"));
+		Assert.NotNull(GameObject.Find("charaBase/npc3(Clone)"));
+		Player.Tap("npcClose");
+		Player.Tap("npcNext");
+		Assert.Equal("2 ページ", TextOf("lblPages"));
+		Assert.NotNull(GameObject.Find("btnNpc_9"));
+	}
+
+	[Fact]
+	public void HistoryShowsAPastGirlAndHerStatus()
+	{
+		OpenAlbum(data => data.girlAryData.Insert(0, new SaveData.GirlsData { name = "ミナ", age = 20, stage_1 = 2, ending = 2, strength = 321 }));
+		Player.Tap("tabHistory");
+		Player.Wait(1);
+		Assert.Equal(Data.activeGirl.name, TextOf("activeDaughterName"));
+		Player.Tap("historyList_0000");
+		Assert.Equal("ミナ", TextOf("activeDaughterName"));
+		Assert.True(GameObject.Find("historySet/stage1").GetComponent<Image>().enabled);
+		Assert.True(GameObject.Find("historyEnding").GetComponent<Image>().enabled);
+		Player.Tap("btnStatus");
+		Player.Wait(1);
+		Assert.Equal("20", TextOf("txtAge"));
+		Assert.Equal("321", TextOf("txtStr"));
+		Assert.Equal("140.0", TextOf("txtHeight"));
+	}
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class DebugTests : GameTest
+{
+	[Fact]
+	public void DebugStartOpensTheMainScreenWithTheTypedValues()
+	{
+		Player.Launch();
+		Player.Wait(0.1f);
+		Player.Tap("Debug");
+		Player.Type("ifYear", "1503");
+		Player.Type("ifName", "ミナ");
+		Player.Type("ifStr", "321");
+		Player.Type("ifMoney", "5000");
+		Player.Type("ifStage", "2");
+		Player.Type("ifStep", "3");
+		Player.Tap("StartButton");
+		// ボイスを一つずつ読み直してから GameMain
+		Assert.True(Player.WaitFor(() => GameObject.Find("CharactorSet/chara") != null));
+
+		Assert.Equal("ミナ", TextOf("girlsName"));
+		Assert.Equal("5,000", TextOf("money"));
+		Assert.Equal(8, Data.activeGirl.step);
+		Assert.True(Data.unlockStageData[1, 2]);
+		Assert.Equal("Chara/body/chara8body_full", GameObject.Find("CharactorSet/chara").GetComponent<CharactorTap>().charactorBaseBody.sprite.texture.name);
+		Assert.Null(GameObject.FindGameObjectWithTag("Tutorial"));
+		SaveData saved = GameObject.Find("GameData").GetComponent<FileController>().load();
+		Assert.Equal(1503, saved.nowYear);
+		Assert.Equal(321, saved.girl.strength);
+	}
+
+	[Fact]
+	public void DebugButtonsUnlockTheAlbumAndPresetTheEndingAbilities()
+	{
+		StartMain(data => { data.saveData.firstFlg = false; data.saveData.tutoFlg_adv = false; });
+		Player.Tap("btnAlbumDebug");
+		Assert.All(Data.unlockEndingData, Assert.True);
+		Player.Tap("AlbumButton");
+		Player.Wait(2);
+		Player.Tap("tabEnding");
+		Player.Wait(1);
+		Assert.Equal("100 %", TextOf("lblComp"));
+
+		Player.Tap("btnEndingBadDebug");
+		Assert.Equal(-500, Data.activeGirl.strength);
+		Assert.Equal(3, Data.activeGirl.rankJob[0]);
+		Assert.NotNull(GameObject.Find(Constant.MAIN_PARENT_POPUP).transform.Find("EndingSelectManager"));
+	}
+}
