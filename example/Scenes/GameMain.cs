@@ -30,6 +30,7 @@ public static partial class GameMainBuilder
 		go.AddComponent<DownloadFileController>();
 		go.AddComponent<AchieveManager>();
 		go.AddComponent<EventController>().eventData = global::Build.Data<EventData>();
+		Events(go.GetComponent<EventController>());
 		go.AddComponent<KakinItemController>();
 		game.gameDataTest = KeptObjects.GameData(global::Build.Prefab("GameData"));
 		game.mainBackGound = bg;
@@ -247,6 +248,7 @@ public static partial class GameMainBuilder
 	{
 		GameObject prefab = global::Build.Prefab("EndingSelectManager", typeof(EndingSelectManager));
 		prefab.GetComponent<EndingSelectManager>().endingSelectPlace = global::Build.Ui(prefab.transform, "endingSelectPlace").transform;
+		Endings(prefab.GetComponent<EndingSelectManager>());
 		return prefab;
 	}
 

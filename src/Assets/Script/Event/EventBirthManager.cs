@@ -47,4 +47,10 @@ public class EventBirthManager : MonoBehaviour {
 		Destroy(gameObject);
 	}
 
+	public void ExpendGold(int gold){
+		gameData.money -= gold;
+		GameObject.Find("EventWindow").SendMessage("BirthDayEndProcessGold",gold);
+		Destroy(gameObject);
+	}
+
 }
