@@ -24,6 +24,17 @@ public class EventsTests : GameTest
 		Player.Wait(1);
 	}
 
+	/// <summary>After a big event or the birthday: a small event that may follow (15% at least) is played through its first choice.</summary>
+	static void SmallEventIfAny()
+	{
+		Player.Wait(2);
+		if (GameObject.Find("EventWindow") == null) return;
+		Player.Hold("messageBtn", 1);
+		Player.Tap("choices_1");
+		Player.Hold("messageBtn", 1);
+		Player.Wait(2);
+	}
+
 	static GameObject Tapped(string name)
 	{
 		Assert.True(Player.WaitFor(() => GameObject.Find(name) != null));
@@ -69,5 +80,146 @@ public class EventsTests : GameTest
 		Assert.Equal(money + 100, Data.money);
 		Assert.Equal(items + 1, Data.itemList.Count);
 		Assert.Equal("花束をもらった", TextOf("toastMessage"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	static SaveData.MyItemData Present(int row)
+	{
+		SaveData.MyItemData item = new SaveData.MyItemData();
+		item.itemNo = 7;
+		item.itemDetail = Build.Data<ItemData>().sheets[0].list[row];
+		return item;
+	}
+
+	[Fact]
+	public void OnHerBirthdayAPresentFromTheBagGivesItsReactionAndTheMonthGoesOn()
+	{
+		StartMain(data => { Prepare(data, 1, 0); data.activeGirl.age = 13; data.itemList.Add(Present(13)); });
+		EndMonth();
+		Assert.Equal("今日はハナの誕生日。", TextOf("EventWindow/messageBox/messageText"));
+		Player.Hold("messageBtn", 1);
+		Assert.Equal("なにもあげない", TextOf("BirthEvent/presentScroll/presentContent/0/itemName"));
+		Assert.Equal("花束", TextOf("presentContent/1/itemName"));
+		Assert.Null(GameObject.Find("presentContent/2"));
+
+		Player.Tap("presentContent/1");
+		Assert.Contains("花束", TextOf("PresentAlert(Clone)/Text"));
+		Player.Tap("btnSubmit");
+		Player.Wait(1);
+		Assert.Null(GameObject.Find("BirthEvent"));
+		Assert.Empty(Data.itemList);
+		Assert.Equal(" 好感度+10", TextOf("toastMessage"));
+		Assert.Equal(10, Data.activeGirl.hart);
+		Player.Wait(1);
+		Assert.Equal("とってもうれしい！ありがとう！", TextOf("EventWindow/messageBox/messageText"));
+		Player.Hold("messageBtn", 1);
+		SmallEventIfAny();
+		Assert.Null(GameObject.Find("EventWindow"));
+		Assert.Equal(2, Data.month);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
+	public void GoldForHerBirthdayLeavesTheMoney()
+	{
+		StartMain(data => { Prepare(data, 1, 0); data.activeGirl.age = 13; data.money = 1200; });
+		EndMonth();
+		Player.Hold("messageBtn", 1);
+		Player.Tap("gold1000");
+		Assert.Contains("1000G", TextOf("PresentAlert(Clone)/Text"));
+		Player.Tap("btnSubmit");
+		Player.Wait(1);
+		Assert.Null(GameObject.Find("BirthEvent"));
+		Assert.Equal(200, Data.money);
+		Assert.Equal("好感度+5", TextOf("toastMessage"));
+		Assert.Equal(5, Data.activeGirl.hart);
+		Player.Hold("messageBtn", 1);
+		SmallEventIfAny();
+		Assert.Equal(2, Data.month);
+	}
+
+	[Fact]
+	public void TheDanceTournamentIsWonByTappingTheLitButtonsInBothRounds()
+	{
+		StartMain(data => Prepare(data, 8, 0));
+		EndMonth();
+		Player.Hold("messageBtn", 1);
+		Player.Tap("choices_1");
+		Player.Hold("messageBtn", 1);
+		Player.Wait(2);
+		Assert.Equal("舞踏会、準決勝（ヘル）！", TextOf("YearEventWindow/messageBox/messageText"));
+		for (int round = 0; round < 2; round++)
+		{
+			Player.Hold("YearEventWindow/messageBox/messageBtn", 1);
+			Tapped("startBtn");
+			if (round == 0) Tapped("discriptionClose");
+			YearEventManager year = GameObject.Find("YearEventWindow").GetComponent<YearEventManager>();
+			Animator dancer = GameObject.Find("danceCharaParent/chara").GetComponent<Animator>();
+			Player.WaitFor(() => year.startFlg);
+			int lit = 0;
+			while (Player.WaitFor(() => !year.startFlg || System.Array.Exists(year.btns, b => b.GetComponent<Button>().enabled && b.GetComponent<Image>().color.r > 0.5f), 3) && year.startFlg)
+			{
+				Player.Tap(System.Array.Find(year.btns, b => b.GetComponent<Image>().color.r > 0.5f).name);
+				lit++;
+			}
+			Assert.True(lit > 5);
+			// 振りの終わり (AnimEnd) でステップに戻る
+			Assert.True(dancer.triggers.FindAll(t => t == "STEP").Count >= lit);
+			Assert.True(Player.WaitFor(() => GameObject.Find("YearEventWindow/messageBox") != null || GameObject.Find("YearEventWindow") == null, 10));
+		}
+		Assert.Equal(1, Data.danceTournamentVictoryCount);
+		Player.Wait(2);
+		Assert.Equal("ハナは舞踏会で優勝した！", TextOf("EventWindow/messageBox/messageText"));
+		Player.Hold("messageBtn", 1);
+		Player.Wait(1);
+		Assert.Equal("舞踏会で優勝！", TextOf("toastMessage"));
+		SmallEventIfAny();
+		Assert.Equal(9, Data.month);
+	}
+
+	[Fact]
+	public void TheMainStoryAtThirteenShowsHerNameAndSkipPassesTheMonth()
+	{
+		StartMain(data => { Prepare(data, 12, 0); data.activeGirl.age = 13; });
+		EndMonth();
+		Assert.Equal("ハナの物語 第1章", TextOf("MainStory(Clone)/story_1"));
+		Assert.Null(GameObject.Find("story_2"));
+		Player.Wait(5);
+		Player.Tap("skipBtn");
+		Assert.Null(GameObject.Find("MainStory(Clone)"));
+		Assert.Equal(1, Data.month);
+		Assert.Equal(14, Data.activeGirl.age);
+	}
+
+	[Fact]
+	public void AtTwentyTheOnlyEndingPlaysToFinAndANewGirlIsNamed()
+	{
+		StartMain(data => { Prepare(data, 2, 0); data.activeGirl.age = 20; data.endingFlg = true; data.money = 777; });
+		Assert.Equal("村娘", TextOf("EndingWindow/ending/endingTitle"));
+		for (int i = 0; i < 4 && GameObject.Find("endText") == null; i++) { Player.Wait(3); Player.Tap("EndingWindow/ending/messageBox"); }
+		Assert.Equal("fin.", TextOf("endText"));
+		Assert.True(Player.WaitFor(() => SceneManager.GetActiveScene().name == "NameMaking", 6));
+		Assert.True(Data.unlockEndingData[36]);
+		Assert.Equal(2, Data.girlAryData.Count);
+		Assert.Equal(12, Data.activeGirl.age);
+		Assert.Equal(777, Data.money);
+		Player.Wait(1.5f);
+		Player.Type("nameInputField", "ユキ");
+		Player.Tap("NextButton");
+		Assert.True(Player.WaitFor(() => SceneManager.GetActiveScene().name == "LoginBonus", 2));
+		Assert.Equal("ユキ", Data.activeGirl.name);
+	}
+
+	[Fact]
+	public void WhenSeveralEndingsAreMetSheChoosesOneFromTheList()
+	{
+		StartMain(data => { Prepare(data, 2, 0); data.activeGirl.age = 20; data.endingFlg = true; data.activeGirl.strength = 1000; data.activeGirl.renown = 300; });
+		Assert.Equal("騎士", TextOf("endingContent/0/itemName"));
+		Assert.Equal("村娘", TextOf("endingContent/1/itemName"));
+		Player.Tap("endingContent/0");
+		Player.Tap("btnSubmit");
+		Player.Wait(1);
+		Assert.Null(GameObject.Find("EndingSelectManager"));
+		Assert.Equal("騎士", TextOf("EndingWindow/ending/endingTitle"));
 	}
 }
