@@ -27,7 +27,7 @@ public static partial class GameMainBuilder
 		manager.bgFadeObj = global::Build.Image(t, "bgFade");
 		manager.fadeFilter = global::Build.Image(t, "fadeFilter");
 
-		manager.messageBox = global::Build.Ui(t, "messageBox", typeof(Image), typeof(EventTypewriter));
+		manager.messageBox = global::Build.Ui(t, "messageBox", typeof(EventTypewriter));
 		EventTypewriter typewriter = manager.messageBox.GetComponent<EventTypewriter>();
 		Transform box = manager.messageBox.transform;
 		typewriter.text = global::Build.Text(box, "messageText");
@@ -74,7 +74,7 @@ public static partial class GameMainBuilder
 		UnityEventTools.AddPersistentListener(item.GetComponent<Button>().onClick, item.GetComponent<PresentProcess>().PresentItem);
 		content.GetComponent<InfiniteScroll>().itemBase = (RectTransform)item.transform;
 		foreach (int gold in new[] { 500, 1000, 10000 })
-			global::Build.Text(global::Build.Button(prefab.transform, "gold" + gold, birth.PresentGold, gold).transform, "goldText", gold + "G");
+			global::Build.Button(prefab.transform, "gold" + gold, birth.PresentGold, gold);
 
 		GameObject alert = global::Build.Prefab("PresentAlert", typeof(PresentAlert));
 		PresentAlert presentAlert = alert.GetComponent<PresentAlert>();
@@ -95,7 +95,7 @@ public static partial class GameMainBuilder
 		year.eventData = data;
 		year.eventBg = global::Build.Image(t, "eventBg");
 
-		year.messageBox = global::Build.Ui(t, "messageBox", typeof(Image), typeof(YearEventTypewriter));
+		year.messageBox = global::Build.Ui(t, "messageBox", typeof(YearEventTypewriter));
 		YearEventTypewriter typewriter = year.messageBox.GetComponent<YearEventTypewriter>();
 		typewriter.text = global::Build.Text(year.messageBox.transform, "messageText");
 		typewriter.npcName = global::Build.Text(year.messageBox.transform, "npcName");
@@ -149,9 +149,9 @@ public static partial class GameMainBuilder
 		chara.GetComponent<YearEventDanceAnimEnd>().yearEventDanceMoveController = move;
 		chara.GetComponent<YearEventDanceAnimEnd>().yearEventManager = year;
 
-		year.TestattackEffectPref = global::Build.Prefab("attackEffect", typeof(Image));
-		year.clearEffect = global::Build.Prefab("clearEffect", typeof(Image));
-		year.gameoverEffect = global::Build.Prefab("gameoverEffect", typeof(Image));
+		year.TestattackEffectPref = global::Build.Prefab("attackEffect");
+		year.clearEffect = global::Build.Prefab("clearEffect");
+		year.gameoverEffect = global::Build.Prefab("gameoverEffect");
 		GameObject discription = global::Build.Prefab("YearEventDiscription", typeof(YearEventDiscription));
 		discription.GetComponent<YearEventDiscription>().bg = global::Build.Image(discription.transform, "bg");
 		global::Build.Button(discription.transform, "discriptionClose", discription.GetComponent<YearEventDiscription>().Close);

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -35,11 +34,10 @@ public class EventsTests : GameTest
 		Player.Wait(2);
 	}
 
-	static GameObject Tapped(string name)
+	static void Tapped(string name)
 	{
 		Assert.True(Player.WaitFor(() => GameObject.Find(name) != null));
 		Player.Tap(name);
-		return GameObject.Find(name);
 	}
 
 	[Fact]
