@@ -1,4 +1,5 @@
-// Stand-in for the nend ad plug-in (NendUnityPlugin.AD.NendAdInterstitial): no ad is loaded or shown; each call is written to the log.
+// Stand-in for the nend ad plug-in (NendUnityPlugin.AD.NendAdInterstitial): no ad is loaded or shown; each call is written to the log and
+// the ads asked for are counted.
 using UnityEngine;
 
 namespace NendUnityPlugin.AD
@@ -7,6 +8,8 @@ namespace NendUnityPlugin.AD
 	{
 		static NendAdInterstitial s_Instance;
 		string m_SpotId;
+		/// <summary>How many ads were asked for.</summary>
+		public static int shownCount;
 
 		public static NendAdInterstitial Instance
 		{
@@ -25,6 +28,7 @@ namespace NendUnityPlugin.AD
 
 		public void Show()
 		{
+			shownCount++;
 			Debug.Log("Nend: interstitial show" + (m_SpotId == null ? " (nothing loaded)" : " (spot " + m_SpotId + ")") + ": no ad is shown");
 		}
 	}
