@@ -205,6 +205,7 @@ public class ScheduleManager : MonoBehaviour
         }
 
         total_cost = 0;
+        MakeIcon(activeTabNo);
 
         SelectWeek(0);
         ShowFeatureFatigueBar();
@@ -325,11 +326,11 @@ public class ScheduleManager : MonoBehaviour
             if (selectFlgs[i] && selectedSchedule[i].reward_1 < 0) {
 
                 total_cost += Mathf.Abs(selectedSchedule[i].reward_1) * 5;
-                MakeIcon(activeTabNo);
 
             }
 
         }
+        MakeIcon(activeTabNo);
 
         rendaFlg = false;
 
@@ -409,6 +410,7 @@ public class ScheduleManager : MonoBehaviour
     //スケジュール結果
     public void ResultScheduleRunning() {
 
+        if (GameObject.Find("ScheduleResult")) return;
         if (!GameObject.Find("ScheduleResult")) {
 
             Instantiate(kekkaWindow);

@@ -67,7 +67,7 @@ public class ScheduleDetail : MonoBehaviour {
 		icon.sprite = Resources.Load<Sprite>( dirName + param.icon ) ;
 
 		// お仕事ランクを表示
-		for( int i = 0 ; i < girl.rankJob[ param.no ] ; i ++ )
+		for( int i = 0 ; param.type == 0 && i < girl.rankJob[ param.no ] ; i ++ )
 		{
 			stars[ i ].enabled = true ;
 
