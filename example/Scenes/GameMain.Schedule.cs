@@ -18,9 +18,9 @@ public static partial class GameMainBuilder
 		schedule.tabs = new Image[3];
 		string[] tabNames = { "tabJob", "tabLesson", "tabRest" };
 		for (int i = 0; i < 3; i++) schedule.tabs[i] = global::Build.Button(t, tabNames[i], schedule.SelectScheduleType, i).GetComponent<Image>();
-		schedule.tabImages_job = Sprites("Schedule/tab_job_", 2);
-		schedule.tabImages_lesson = Sprites("Schedule/tab_lesson_", 2);
-		schedule.tabImages_rest = Sprites("Schedule/tab_rest_", 2);
+		schedule.tabImages_job = ScheduleSprites("Schedule/tab_job_", 2);
+		schedule.tabImages_lesson = ScheduleSprites("Schedule/tab_lesson_", 2);
+		schedule.tabImages_rest = ScheduleSprites("Schedule/tab_rest_", 2);
 		global::Build.Ui(t, "buttonList");
 
 		// 週の枠 (選択中の週は不透明)
@@ -32,7 +32,7 @@ public static partial class GameMainBuilder
 		schedule.featureFatigue = global::Build.Ui(t, "featureFatigue", typeof(Slider));
 		schedule.featureFatigue.GetComponent<Slider>().maxValue = Constant.MAX_FATIGUE;
 		schedule.fatigueBar = global::Build.Image(schedule.featureFatigue.transform, "fatigueBar");
-		schedule.fatigueBarsSprite = Sprites("Schedule/fatigue_bar_", 2);
+		schedule.fatigueBarsSprite = ScheduleSprites("Schedule/fatigue_bar_", 2);
 		global::Build.Button(t, "scheduleReset", schedule.ResetSchedule);
 		global::Build.Button(t, "scheduleClose", schedule.CloseSchedule);
 
@@ -45,7 +45,7 @@ public static partial class GameMainBuilder
 		return prefab;
 	}
 
-	static Sprite[] Sprites(string path, int count)
+	static Sprite[] ScheduleSprites(string path, int count)
 	{
 		Sprite[] sprites = new Sprite[count];
 		for (int i = 0; i < count; i++) sprites[i] = Resources.Load<Sprite>(path + i);
@@ -59,7 +59,7 @@ public static partial class GameMainBuilder
 		prefab.tag = "ScheduleButton";
 		ScheduleButton button = prefab.GetComponent<ScheduleButton>();
 		button.rankPlace = global::Build.Ui(prefab.transform, "rankPlace").transform;
-		button.rankStarPref = global::Build.Prefab("rankStar", typeof(Image));
+		button.rankStarPref = global::Build.Prefab("rankStar");
 
 		EventTrigger trigger = prefab.GetComponent<EventTrigger>();
 		EventTrigger.Entry down = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
@@ -107,12 +107,12 @@ public static partial class GameMainBuilder
 		GameObject prefab = global::Build.Prefab("ScheduleSubmitAlert", typeof(ScheduleSubmitAlert));
 		ScheduleSubmitAlert alert = prefab.GetComponent<ScheduleSubmitAlert>();
 		Transform t = prefab.transform;
-		alert.strSliderObj = AfterSlider(t, "strSlider");
-		alert.intSliderObj = AfterSlider(t, "intSlider");
-		alert.dexSliderObj = AfterSlider(t, "dexSlider");
-		alert.aplSliderObj = AfterSlider(t, "aplSlider");
-		alert.mrlSliderObj = AfterSlider(t, "mrlSlider");
-		alert.fatSliderObj = AfterSlider(t, "fatSlider");
+		alert.strSliderObj = ScheduleAfterSlider(t, "strSlider");
+		alert.intSliderObj = ScheduleAfterSlider(t, "intSlider");
+		alert.dexSliderObj = ScheduleAfterSlider(t, "dexSlider");
+		alert.aplSliderObj = ScheduleAfterSlider(t, "aplSlider");
+		alert.mrlSliderObj = ScheduleAfterSlider(t, "mrlSlider");
+		alert.fatSliderObj = ScheduleAfterSlider(t, "fatSlider");
 		alert.bar_plus = Resources.Load<Sprite>("Schedule/bar_plus");
 		alert.bar_minus = Resources.Load<Sprite>("Schedule/bar_minus");
 		alert.bar_fatigue = Resources.Load<Sprite>("Schedule/bar_fatigue");
@@ -129,7 +129,7 @@ public static partial class GameMainBuilder
 	}
 
 	/// <summary>An ability bar of the submit question: "after" (a Slider up to the status maximum) with its fill and texts.</summary>
-	static GameObject AfterSlider(Transform parent, string name)
+	static GameObject ScheduleAfterSlider(Transform parent, string name)
 	{
 		GameObject bar = global::Build.Ui(parent, name);
 		GameObject after = global::Build.Ui(bar.transform, "after", typeof(Slider));
@@ -146,7 +146,7 @@ public static partial class GameMainBuilder
 		GameObject prefab = global::Build.Prefab("ScheduleProc", typeof(ScheduleProcManager));
 		ScheduleProcManager proc = prefab.GetComponent<ScheduleProcManager>();
 		Transform t = prefab.transform;
-		proc.map = global::Build.Image(t, "map").gameObject;
+		proc.map = global::Build.Ui(t, "map");
 		// "chara" は娘本人 (GameManager.PassTime が名前で探す) なので別の名前
 		proc.chara = global::Build.Ui(t, "miniChara", typeof(ScheduleChara));
 		ScheduleChara chara = proc.chara.GetComponent<ScheduleChara>();
@@ -178,7 +178,7 @@ public static partial class GameMainBuilder
 			global::Build.Ui(result.WeekObj[w].transform, "iconPlace");
 		}
 		result.resultIcon = global::Build.Prefab("resultIcon", typeof(Image));
-		result.resultIconSprites = Sprites("Schedule/result_icon_", 2);
+		result.resultIconSprites = ScheduleSprites("Schedule/result_icon_", 2);
 
 		// 合計: 筋力・知力・敏捷・魅力・モラル・疲労・お金
 		result.totalObj = global::Build.Ui(t, "total");
@@ -195,25 +195,25 @@ public static partial class GameMainBuilder
 			result.totalUpDownIcon[i] = global::Build.Image(row, "upDownIcon");
 			result.totalUpDownText[i] = global::Build.Text(row, "upDown");
 		}
-		result.totalUpDownIconSprite = Sprites("Schedule/updown_", 3);
-		result.tapMsg = global::Build.Prefab("tapMsg", typeof(Image));
+		result.totalUpDownIconSprite = ScheduleSprites("Schedule/updown_", 3);
+		result.tapMsg = global::Build.Prefab("tapMsg");
 
-		result.rankUpSet = RankUpSetObject(t);
+		result.rankUpSet = ScheduleRankUpSet(t);
 		return prefab;
 	}
 
 	/// <summary>The job rank-up (RankUpSet), hidden until the results are tapped: the job's icon, its stars, the new star's animation and the text; a tap closes it.</summary>
-	static GameObject RankUpSetObject(Transform parent)
+	static GameObject ScheduleRankUpSet(Transform parent)
 	{
 		GameObject set = global::Build.Ui(parent, "rankUpSet", typeof(RankUpSet), typeof(Image), typeof(Button));
 		RankUpSet rankUp = set.GetComponent<RankUpSet>();
 		UnityEventTools.AddPersistentListener(set.GetComponent<Button>().onClick, rankUp.OnClickClose);
 		Transform t = set.transform;
-		rankUp.lightEffect = global::Build.Image(t, "lightEffect").gameObject;
-		rankUp.iconImage = global::Build.Image(global::Build.Ui(t, "rankUpIcon").transform, "jobIcon");
+		rankUp.lightEffect = global::Build.Ui(t, "lightEffect");
+		rankUp.iconImage = global::Build.Image(t, "rankUpIcon");
 		rankUp.starPlace = global::Build.Ui(t, "starPlace").transform;
-		rankUp.starPref = global::Build.Prefab("rankUpStar", typeof(Image));
-		rankUp.starRankUpAnimePref = global::Build.Prefab("rankUpStarAnime", typeof(Image), typeof(Animator));
+		rankUp.starPref = global::Build.Prefab("rankUpStar");
+		rankUp.starRankUpAnimePref = global::Build.Prefab("rankUpStarAnime", typeof(Animator));
 		rankUp.flashImage = global::Build.Image(t, "flash");
 		rankUp.textMaskObj = global::Build.Ui(t, "textMask");
 		rankUp.rankupText = global::Build.Text(rankUp.textMaskObj.transform, "rankupText");
