@@ -55,7 +55,7 @@ public static partial class GameMainBuilder
 	/// <summary>A schedule to pick (tag "ScheduleButton"): pointer down/up through an EventTrigger, its job-rank stars.</summary>
 	static GameObject ScheduleButtonPrefab()
 	{
-		GameObject prefab = global::Build.Prefab("ScheduleButton", typeof(Image), typeof(Button), typeof(ScheduleButton), typeof(EventTrigger));
+		GameObject prefab = global::Build.Prefab("scheduleIcon", typeof(Image), typeof(Button), typeof(ScheduleButton), typeof(EventTrigger));
 		prefab.tag = "ScheduleButton";
 		ScheduleButton button = prefab.GetComponent<ScheduleButton>();
 		button.rankPlace = global::Build.Ui(prefab.transform, "rankPlace").transform;
