@@ -9,6 +9,12 @@ public static partial class GameMainBuilder
 	{
 		GameObject canvas = global::Build.Ui(null, "Canvas");
 		Transform root = canvas.transform;
+		// Screen Space - Camera: the canvas scaled to world units, PixelsPerUnit pixels a unit, in front of the main camera
+		GameObject mainCamera = new GameObject("Main Camera", typeof(Camera));
+		mainCamera.tag = "MainCamera";
+		mainCamera.GetComponent<Camera>().orthographicSize = Screen.height / (2f * PixelsPerUnit);
+		mainCamera.transform.position = new Vector3(0, 0, -10);
+		root.localScale = Vector3.one / PixelsPerUnit;
 
 		GameObject background = global::Build.Ui(root, "background");
 		Image bgBack = global::Build.Image(background.transform, "bgBack");
@@ -121,6 +127,7 @@ public static partial class GameMainBuilder
 		transition.enabled = false;
 		ui.transitionFilter = transition.gameObject;
 
+		ui.AdventureSet = AdventureSet();
 		ui.hartEffect = new GameObject[] { global::Build.Prefab("HartUp"), global::Build.Prefab("HartDown") };
 	}
 

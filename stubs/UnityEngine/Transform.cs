@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Transform and RectTransform: parent, ordered children, plain local vectors
-// (world position = parent's world position + local position; scale and rotation are kept, not composed).
+// (world position = parent's world position + local position times the parents' scale; rotation is kept, not composed).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,10 +22,15 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 		public Vector3 position
 		{
-			get { return m_Parent == null ? m_LocalPosition : m_Parent.position + m_LocalPosition; }
-			set { m_LocalPosition = m_Parent == null ? value : value - m_Parent.position; }
+			get { return m_Parent == null ? m_LocalPosition : m_Parent.position + Vector3.Scale(m_Parent.lossyScale, m_LocalPosition); }
+			set { m_LocalPosition = m_Parent == null ? value : Unscale(value - m_Parent.position, m_Parent.lossyScale, m_LocalPosition); }
 		}
-		public Vector3 lossyScale { get { return m_LocalScale; } }
+		public Vector3 lossyScale { get { return m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
+		// a world offset in the parent's units (an axis scaled to 0 keeps its local value)
+		static Vector3 Unscale(Vector3 d, Vector3 s, Vector3 keep)
+		{
+			return new Vector3(s.x == 0 ? keep.x : d.x / s.x, s.y == 0 ? keep.y : d.y / s.y, s.z == 0 ? keep.z : d.z / s.z);
+		}
 		public void Translate(Vector3 translation) { position = position + translation; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler) { localEulerAngles = localEulerAngles + euler; }

@@ -17,8 +17,8 @@ namespace UnityEngine.EventSystems
 		public static void Click(GameObject target) { Down(target); Up(); }
 		public static void Click(GameObject target, Vector2 position) { Down(target, position); Up(); }
 
-		/// <summary>The finger touches target at its position: enter, down (up the hierarchy), then the drag candidate is set up.</summary>
-		public static PointerEventData Down(GameObject target) { return Down(target, target == null ? Vector2.zero : (Vector2)target.transform.position); }
+		/// <summary>The finger touches target where the main camera shows it: enter, down (up the hierarchy), then the drag candidate is set up.</summary>
+		public static PointerEventData Down(GameObject target) { return Down(target, target == null ? Vector2.zero : (Vector2)Camera.main.WorldToScreenPoint(target.transform.position)); }
 		public static PointerEventData Down(GameObject target, Vector2 position)
 		{
 			if (s_Data != null) Up();

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI.ScrollRect: its content follows a drag (PointerInput's Move/Swipe), kept over the view
-// unless movementType is Unrestricted. Sizes are RectTransform.sizeDelta, positions the stand-in's plain positions.
+// unless movementType is Unrestricted. Sizes are RectTransform.sizeDelta, positions the world positions in the view's units.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -41,8 +41,9 @@ namespace UnityEngine.UI
 		{
 			RectTransform view = (RectTransform)transform;
 			Vector2 back = Vector2.zero;
-			if (horizontal) back.x = Back(content.position.x, content.pivot.x, content.sizeDelta.x, view.position.x, view.pivot.x, view.sizeDelta.x);
-			if (vertical) back.y = Back(content.position.y, content.pivot.y, content.sizeDelta.y, view.position.y, view.pivot.y, view.sizeDelta.y);
+			Vector3 s = view.lossyScale;
+			if (horizontal) back.x = Back(content.position.x / s.x, content.pivot.x, content.sizeDelta.x, view.position.x / s.x, view.pivot.x, view.sizeDelta.x);
+			if (vertical) back.y = Back(content.position.y / s.y, content.pivot.y, content.sizeDelta.y, view.position.y / s.y, view.pivot.y, view.sizeDelta.y);
 			return back;
 		}
 

@@ -534,8 +534,8 @@ public class AdventureBattleProc : MonoBehaviour {
 	/// ボスのHP表示
 	/// </summary>
 	/// <param name="value">Value.</param>
-	void SetBossGage(int value){
-		bossHP = value;
+	void SetBossGage(float value){
+		bossHP = (int)value;
 	}
 
 	/// <summary>
