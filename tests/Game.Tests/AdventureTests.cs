@@ -97,4 +97,91 @@ public class AdventureTests : GameTest
 		Assert.True(Result.perfect + Result.nice - hits > 5);
 		Assert.True(Result.money >= hits * 8 + 450);
 	}
+
+	[Fact]
+	public void ResultsVideoBoostMultipliesTheGoldAndClosingKeepsGoldAndDrops()
+	{
+		// 2 回目の冒険: 冒険回数の実績はもう取ってある
+		ReadyAdventure(data => data.adventureCount = data.achieve_rank_adventure = 1);
+		Player.Tap("readyFilter");
+		Player.Wait(3.5f);
+		Fight(() => Result.perfect + Result.nice == 3);
+		Result.AddChest();   // 宝箱が出た
+		Assert.True(Player.WaitFor(() => ResultShown, 60));
+		Player.Wait(0.1f);
+		int money = Result.money;
+		string item = Result.items[0].itemDetail.item_name;
+		Assert.Equal(money.ToString("n0"), TextOf("txtMoney"));
+		Assert.Equal(item, TextOf("advResultItemBase/itemSet(Clone)/itemName"));
+
+		Player.Tap("btnReward");
+		Player.Tap("btnWUPClose");
+		Assert.False(GameObject.Find("btnClose").GetComponent<Button>().enabled);
+		Player.Wait(12);
+		int half = Mathf.FloorToInt(money * 0.3f);
+		Assert.InRange((Result.money - money) / half, 5, 10);
+		Assert.Equal(0, (Result.money - money) % half);
+		Assert.Equal(Result.money.ToString("n0"), TextOf("txtMoney"));
+
+		int boosted = Result.money, items = Data.itemList.Count;
+		Player.Tap("btnClose");
+		Assert.Equal(100 + boosted, Data.money);
+		Assert.Equal(items + 1, Data.itemList.Count);
+		SaveData.MyItemData got = (SaveData.MyItemData)Data.itemList[items];
+		Assert.Equal(item, got.itemDetail.item_name);
+		Assert.Equal(Data.uniqueItemNo, got.itemNo);
+		Assert.True(Data.itemCompAry[got.itemDetail.item_cd]);
+		Assert.Equal(2, Data.adventureCount);
+		Assert.Null(GameObject.FindGameObjectWithTag("AdventureProc"));
+		Assert.Null(GameObject.Find("AdventureResultWindow"));
+
+		Restart();
+		GameObject go = new GameObject("GameData");
+		go.AddComponent<FileController>();
+		GameData saved = go.AddComponent<GameData>();
+		saved.Load();
+		Assert.Equal(100 + boosted, saved.money);
+	}
+
+	[Fact]
+	public void LostAdventureStillChargesTheButtonUntilTheServersTimePasses()
+	{
+		ReadyAdventure(data => data.adventureCount = data.achieve_rank_adventure = 1);
+		Player.Tap("readyFilter");
+		// スワイプしないと 10 体に 10 ずつ削られて負ける
+		Assert.True(Player.WaitFor(() => ResultShown, 60));
+		Player.Wait(0.1f);
+		Assert.Equal(AdventureBattleProc.ADV_PROC_STATUS.GAMEOVER, Proc.proc_status);
+		Assert.Equal(10, Result.miss);
+		Assert.Equal("0", TextOf("txtMoney"));
+		Player.Tap("btnClose");
+		Player.Wait(1.5f);
+		Assert.False(GameObject.Find("AdventureButton").GetComponent<Button>().enabled);
+		Assert.StartsWith("0 9", TextOf("AdventureButton/advTime"));
+
+		Data.advLastDate = DateTime.Now.AddSeconds(-601);
+		Player.Wait(1.5f);
+		Assert.True(GameObject.Find("AdventureButton").GetComponent<Button>().enabled);
+		Assert.False(GameObject.Find("AdventureButton/advTime").GetComponent<Text>().enabled);
+	}
+
+	[Fact]
+	public void TutorialLeadsToTheFirstStageThroughTheAdventureWindows()
+	{
+		// チュートリアルは冒険のところから
+		StartMain(data => data.saveData.firstFlg = false);
+		Player.Wait(2);
+		Player.Tap("TutorialSet/filter");
+		Player.Wait(2);
+		Player.Tap("tutoAdventureBtn");
+		Player.Wait(2);
+		Player.Tap("TutorialSet/filter");
+		Assert.True(GameObject.Find("adventureInitDisp").activeSelf);
+		for (int i = 0; i < 4; i++) Assert.False(GameObject.Find("AdventureWindow/btnStage" + i).GetComponent<Button>().enabled);
+		Player.Tap("adventureInitDisp/closeBtn");
+		Player.Wait(2);
+		Player.Tap("TutorialSet/filter");
+		Player.Tap("advBtnStage0");
+		Assert.Equal("『フォルト平原』", TextOf("AdventureStageConfirmWindow/txtPlaceName"));
+	}
 }
