@@ -123,12 +123,13 @@ public class AdventureTests : GameTest
 		Assert.Equal(0, (Result.money - money) % half);
 		Assert.Equal(Result.money.ToString("n0"), TextOf("txtMoney"));
 
-		int boosted = Result.money, items = Data.itemList.Count;
+		int boosted = Result.money, items = Data.itemList.Count, drops = Result.items.Count;
 		Player.Tap("btnClose");
 		Assert.Equal(100 + boosted, Data.money);
-		Assert.Equal(items + 1, Data.itemList.Count);
+		Assert.Equal(items + drops, Data.itemList.Count);
 		SaveData.MyItemData got = (SaveData.MyItemData)Data.itemList[items];
 		Assert.Equal(item, got.itemDetail.item_name);
+		got = (SaveData.MyItemData)Data.itemList[items + drops - 1];
 		Assert.Equal(Data.uniqueItemNo, got.itemNo);
 		Assert.True(Data.itemCompAry[got.itemDetail.item_cd]);
 		Assert.Equal(2, Data.adventureCount);
