@@ -43,19 +43,17 @@ public class EventsTests : GameTest
 	[Fact]
 	public void AMonthEndEventTypesItsLinesOffersChoicesAndAppliesTheResult()
 	{
-		// 起伏度 200 なら 35%: 起きるまで 3 月の終わりをくり返す (起きなければ月がすぐ進む)
-		StartMain(data => Prepare(data, 3, 200));
-		int tries = 0;
-		while (GameObject.Find("EventWindow") == null)
-		{
-			Assert.True(++tries < 40);
-			Data.month = 3;
-			EndMonth();
-			if (GameObject.Find("EventWindow") == null) Assert.Equal(4, Data.month);
-		}
+		// モラルの実績 1 段目は取得済み (実績の演出は別の課題)
+		StartMain(data => { Prepare(data, 3, 200); data.money = 1000; data.achieve_rank_status[4] = 1; });
+		foreach (string line in "tap ScheduleButton|wait 1.5|tap tabLesson|tap schedule_icon_reihou|tap schedule_icon_reihou|tap schedule_icon_reihou|tap schedule_icon_reihou|tap submitOK|wait 1|tap Skip".Split('|'))
+			Player.Command(line);
+		Assert.True(Player.WaitFor(() => GameObject.Find("ScheduleResult/tapMsg") != null, 60));
 		int money = Data.money, items = Data.itemList.Count, moral = Data.activeGirl.moral, renown = Data.activeGirl.renown;
-
-		Player.Wait(1);
+		// 起伏度 200 なら 35%: 抽選 (24) を当てる。礼法の小イベントはないので "base" の行
+		Random.InitState(1);
+		Player.Tap("ScheduleResult");
+		Assert.NotNull(GameObject.Find("EventWindow"));
+		Player.Wait(2);
 		Assert.Equal("町でハナは泣いている子を見つけた。", TextOf("EventWindow/messageBox/messageText"));
 		Player.Tap("messageBtn");
 		Player.Wait(2);
