@@ -28,7 +28,7 @@ public static partial class GameMainBuilder
 		go.tag = "GameManager";
 		GameManager game = go.AddComponent<GameManager>();
 		go.AddComponent<DownloadFileController>();
-		go.AddComponent<AchieveManager>();
+		go.AddComponent<AchieveManager>().achieveSetPref = AchieveSetPrefab();
 		go.AddComponent<EventController>().eventData = global::Build.Data<EventData>();
 		go.AddComponent<KakinItemController>();
 		game.gameDataTest = KeptObjects.GameData(global::Build.Prefab("GameData"));
@@ -43,7 +43,7 @@ public static partial class GameMainBuilder
 		game.exitWindow = ExitWindowPrefab();
 
 		Ui(setUi, windowPlace);
-		Resources.Register(Constant.CHARA_PREFAB + "chara0", Chara(0));
+		for (int step = 0; step <= 15; step++) Resources.Register(Constant.CHARA_PREFAB + "chara" + step, Chara(step));
 		Npcs();
 	}
 
@@ -122,6 +122,10 @@ public static partial class GameMainBuilder
 		ui.transitionFilter = transition.gameObject;
 
 		ui.hartEffect = new GameObject[] { global::Build.Prefab("HartUp"), global::Build.Prefab("HartDown") };
+		ui.statusSet = StatusWindowPrefab();
+		ui.OptionSet = OptionWindowPrefab();
+		ui.AchieveWindowPref = AchieveWindowPrefab();
+		ui.ReviewWindowPref = ReviewWindowPrefab();
 	}
 
 	/// <summary>The news window InfoBoardManager opens: the news lines, or the advert with its two answers.</summary>

@@ -380,6 +380,9 @@ public class UIManager : MonoBehaviour {
 	private void ChangeColorTransitionFilter(float value) {
 		transitionFilter.GetComponent<Image>().color = new Color(0.0f, 0.0f, 0.0f, value);
 	}
+	private void ActiveTransitionFilter() {
+		transitionFilter.GetComponent<Image>().enabled = false;
+	}
 
 	// ステータス描写
 	private void SetUpperStatus () {

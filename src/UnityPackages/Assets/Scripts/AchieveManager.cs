@@ -360,10 +360,11 @@ public class AchieveManager : MonoBehaviour {
 	/// <param name="rewardCount">報酬のアイテム数</param>
 	private void ShowAchieveToast(REWARD_TYPE rewardType, int rewardCount, string achieveMsg) {
 		GameObject a = null;
-		if (!GameObject.Find("AchieveToastSet")) {
+		if (!GameObject.Find("AchieveSet")) {
 			a = Instantiate(achieveSetPref);
+			a.name = "AchieveSet";
 		} else {
-			a = GameObject.Find("AchieveToastSet");
+			a = GameObject.Find("AchieveSet");
 		}
 		if (GoogleAnalytics.instance) {
 			GoogleAnalytics.instance.LogEvent ("Achieve", achieveMsg);
