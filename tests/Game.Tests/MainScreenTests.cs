@@ -193,6 +193,35 @@ public class MainScreenTests : GameTest
 	}
 
 	[Fact]
+	public void AMonthPassesWithTheNoticeBeforeTheEndAndInJanuaryTheGirlGrowsUp()
+	{
+		StartPlaying(data => { data.activeGirl.age = 19; data.month = 11; data.activeGirl.appeal = 300; });
+		foreach (string line in "tap ScheduleButton|wait 1.5|tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap submitOK".Split('|')) Player.Command(line);
+		Assert.True(Player.WaitFor(() => GameObject.Find("ScheduleResult/tapMsg") != null, 60));
+		UnityEngine.Random.InitState(4); // 小イベントなし
+		Player.Tap("ScheduleResult");
+		Player.Wait(1.5f);
+		Assert.Equal("1500年\r\n" + Constant.WORD_MONTH[11], TextOf("ymd"));
+		Assert.Equal("旅立ちの日まで、あとひと月", TextOf("ui_popup_place/EndingBeforeMonth(Clone)/endText"));
+		Assert.Equal("魅力 100 達成！", TextOf("achieveMsg"));
+		Restart();
+		StartPlaying(data => Assert.Equal(12, data.month));
+
+		// 13 歳の 12 月は物語のイベント (別の課題) が終わって月が進む: ここでは直接
+		Data.activeGirl.age = 13;
+		GameObject.Find("GameManager").GetComponent<GameManager>().PassTime();
+		Player.Wait(2);
+		Assert.Equal(1, Data.month);
+		Assert.Equal(14, Data.activeGirl.age);
+		Assert.Equal(4, Data.activeGirl.step);
+		Assert.Single(GameObject.FindGameObjectsWithTag("ActiveChara"));
+		CharactorTap chara = GameObject.Find("CharactorSet/chara").GetComponent<CharactorTap>();
+		Assert.Equal("Chara/body/chara4body_full", chara.charactorBaseBody.sprite.texture.name);
+		Player.Tap("tapHead");
+		Assert.Equal("ふふ、照れちゃう", TextOf("msgText"));
+	}
+
+	[Fact]
 	public void MenusOpenUnderTheWindowPlaceHomeClosesThemAndEscapeAsksToQuit()
 	{
 		StartPlaying(data => { });
