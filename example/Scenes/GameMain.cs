@@ -214,7 +214,7 @@ public static partial class GameMainBuilder
 		tutorial.advBtnStage0Txt = global::Build.Text(tutorial.advBtnStage0.transform, "advBtnStage0Txt", "近くの森");
 		tutorial.advBtnStage0Star = global::Build.Image(tutorial.advBtnStage0.transform, "advBtnStage0Star");
 		tutorial.advBtn.SetActive(false);
-		tutorial.advConfirmBtnSet = global::Build.Ui(buttons, "advConfirmBtnSet");
+		tutorial.advConfirmBtnSet = global::Build.Ui(t, "advConfirmBtnSet");
 		global::Build.Button(tutorial.advConfirmBtnSet.transform, "advConfirmYes", tutorial.AdvConfirmBtnYes);
 		global::Build.Button(tutorial.advConfirmBtnSet.transform, "advConfirmNo", tutorial.AdvConfirmBtnNo);
 		tutorial.advConfirmBtnSet.SetActive(false);

@@ -221,6 +221,40 @@ public class MainScreenTests : GameTest
 		Assert.Equal("ふふ、照れちゃう", TextOf("msgText"));
 	}
 
+	/// <summary>Player lines split by '|'; "read" taps the tutorial's message through to its end.</summary>
+	static void Play(string lines)
+	{
+		foreach (string line in lines.Split('|'))
+		{
+			GameObject box = line == "read" ? GameObject.Find("TutorialSet").GetComponent<TutorialManager>().messageBox : null;
+			for (int i = 0; box != null && box.activeSelf && i < 30; i++) { Player.Tap("TutorialSet/filter"); Player.Wait(0.3f); }
+			if (box == null) Player.Command(line);
+		}
+	}
+
+	[Fact]
+	public void TheWholeTutorialWalksThroughTheScheduleAndTheFirstAdventureOnce()
+	{
+		StartMain(data => data.koukokuFlg = true);
+		Play("tap SkipNo|wait 1|read|tap mainDisp/next|tap mainDisp/next|tap mainDisp/next|tap mainDisp/closeBtn|wait 1|read");
+		Play("tap tutoScheduleBtn|wait 3|read|tap scheduleDisp/next|tap scheduleDisp/closeBtn|wait 1|read");
+		Play("tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap submitOK|wait 5|tap Skip|wait 40|read");
+		Play("tap scheduleResultDisp/closeBtn|wait 1|read|tap ScheduleResult|wait 3|read");
+		Assert.Equal(2, Data.month);
+		Play("tap tutoAdventureBtn|wait 2|read|tap adventureInitDisp/closeBtn|wait 1|read|tap advBtnStage0|wait 0.2");
+		Assert.True(GameObject.Find("advConfirmBtnSet").activeInHierarchy);
+		Play("tap advConfirmYes|wait 2|read|tap adventureDisp/next|tap adventureDisp/closeBtn|wait 1|read|tap readyFilter");
+		Assert.True(Player.WaitFor(() => GameObject.Find("TutorialSet/messageBox") != null, 60));
+		Play("wait 1|read|tap adventureResultDisp/closeBtn|wait 1|read|tap btnClose|wait 1|read|tap tutorialEndDisp/next|tap tutorialEndDisp/closeBtn|wait 1");
+		Assert.Null(GameObject.FindGameObjectWithTag("Tutorial"));
+		Assert.Equal(0, Data.adventureCount);
+		Assert.True(GameObject.Find("OptionButton").GetComponent<Button>().enabled);
+
+		Restart();
+		StartMain(data => Assert.False(data.saveData.tutoFlg_adv));
+		Assert.Null(GameObject.FindGameObjectWithTag("Tutorial"));
+	}
+
 	[Fact]
 	public void MenusOpenUnderTheWindowPlaceHomeClosesThemAndEscapeAsksToQuit()
 	{
