@@ -265,9 +265,13 @@ public class MainScreenTests : GameTest
 		Assert.NotNull(GameObject.Find(Constant.MAIN_PARENT_WINDOW + "/" + Constant.GO_MAIN_OPTION_WINDOW));
 		Assert.False(filter.enabled);
 
-		Player.Tap("HomeButton");
+		Player.Tap("ScheduleButton");
 		Player.Wait(1.5f);
 		Assert.Null(GameObject.Find(Constant.GO_MAIN_OPTION_WINDOW));
+		Assert.NotNull(GameObject.Find(Constant.MAIN_PARENT_WINDOW + "/" + Constant.GO_MAIN_SCHEDULE_WINDOW));
+		Player.Tap("HomeButton");
+		Player.Wait(1.5f);
+		Assert.Null(GameObject.Find(Constant.GO_MAIN_SCHEDULE_WINDOW));
 		Assert.False(filter.enabled);
 
 		Player.Key(KeyCode.Escape);
