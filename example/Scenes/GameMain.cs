@@ -34,7 +34,7 @@ public static partial class GameMainBuilder
 		go.tag = "GameManager";
 		GameManager game = go.AddComponent<GameManager>();
 		go.AddComponent<DownloadFileController>();
-		go.AddComponent<AchieveManager>();
+		go.AddComponent<AchieveManager>().achieveSetPref = AchieveSetPrefab();
 		go.AddComponent<EventController>().eventData = global::Build.Data<EventData>();
 		go.AddComponent<KakinItemController>();
 		game.gameDataTest = KeptObjects.GameData(global::Build.Prefab("GameData"));
@@ -49,7 +49,7 @@ public static partial class GameMainBuilder
 		game.exitWindow = ExitWindowPrefab();
 
 		Ui(setUi, windowPlace);
-		Resources.Register(Constant.CHARA_PREFAB + "chara0", Chara(0));
+		for (int step = 0; step <= 15; step++) Resources.Register(Constant.CHARA_PREFAB + "chara" + step, Chara(step));
 		Npcs();
 	}
 
@@ -130,6 +130,10 @@ public static partial class GameMainBuilder
 		ui.AdventureSet = AdventureSet();
 		ui.hartEffect = new GameObject[] { global::Build.Prefab("HartUp"), global::Build.Prefab("HartDown") };
 		ui.ScheduleSet = ScheduleSet();
+		ui.statusSet = StatusWindowPrefab();
+		ui.OptionSet = OptionWindowPrefab();
+		ui.AchieveWindowPref = AchieveWindowPrefab();
+		ui.ReviewWindowPref = ReviewWindowPrefab();
 	}
 
 	/// <summary>The news window InfoBoardManager opens: the news lines, or the advert with its two answers.</summary>
@@ -210,7 +214,7 @@ public static partial class GameMainBuilder
 		tutorial.advBtnStage0Txt = global::Build.Text(tutorial.advBtnStage0.transform, "advBtnStage0Txt", "近くの森");
 		tutorial.advBtnStage0Star = global::Build.Image(tutorial.advBtnStage0.transform, "advBtnStage0Star");
 		tutorial.advBtn.SetActive(false);
-		tutorial.advConfirmBtnSet = global::Build.Ui(buttons, "advConfirmBtnSet");
+		tutorial.advConfirmBtnSet = global::Build.Ui(t, "advConfirmBtnSet");
 		global::Build.Button(tutorial.advConfirmBtnSet.transform, "advConfirmYes", tutorial.AdvConfirmBtnYes);
 		global::Build.Button(tutorial.advConfirmBtnSet.transform, "advConfirmNo", tutorial.AdvConfirmBtnNo);
 		tutorial.advConfirmBtnSet.SetActive(false);
