@@ -43,7 +43,7 @@ public class EventsTests : GameTest
 	[Fact]
 	public void AMonthEndEventTypesItsLinesOffersChoicesAndAppliesTheResult()
 	{
-		// モラルの実績 1 段目は取得済み (実績の演出は別の課題)
+		// モラルの実績 1 段目は取得済み (その賞金が所持金に混ざらないように)
 		StartMain(data => { Prepare(data, 3, 200); data.money = 1000; data.achieve_rank_status[4] = 1; });
 		foreach (string line in "tap ScheduleButton|wait 1.5|tap tabLesson|tap schedule_icon_reihou|tap schedule_icon_reihou|tap schedule_icon_reihou|tap schedule_icon_reihou|tap submitOK|wait 1|tap Skip".Split('|'))
 			Player.Command(line);
@@ -171,6 +171,7 @@ public class EventsTests : GameTest
 		Assert.Equal("舞踏会で優勝！", TextOf("toastMessage"));
 		SmallEventIfAny();
 		Assert.Equal(9, Data.month);
+		Assert.Empty(EngineLoop.Exceptions);
 	}
 
 	[Fact]
@@ -185,6 +186,9 @@ public class EventsTests : GameTest
 		Assert.Null(GameObject.Find("MainStory(Clone)"));
 		Assert.Equal(1, Data.month);
 		Assert.Equal(14, Data.activeGirl.age);
+		Player.Wait(1);
+		Assert.NotNull(GameObject.Find("CharactorSet/chara"));
+		Assert.Empty(EngineLoop.Exceptions);
 	}
 
 	[Fact]
@@ -204,6 +208,7 @@ public class EventsTests : GameTest
 		Player.Tap("NextButton");
 		Assert.True(Player.WaitFor(() => SceneManager.GetActiveScene().name == "LoginBonus", 2));
 		Assert.Equal("ユキ", Data.activeGirl.name);
+		Assert.Empty(EngineLoop.Exceptions);
 	}
 
 	[Fact]
