@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEditor.Events;
 
@@ -35,12 +37,11 @@ public static partial class GameMainBuilder
 	}
 
 	/// <summary>A page's template button (Image, Button and the script whose method the button calls).</summary>
-	static T PageButton<T>(string name, string method) where T : MonoBehaviour
+	static GameObject PageButton<T>(string name, Func<T, UnityAction> method) where T : MonoBehaviour
 	{
 		GameObject prefab = global::Build.Prefab(name, typeof(Image), typeof(Button), typeof(T));
-		UnityEventTools.AddPersistentListener(prefab.GetComponent<Button>().onClick,
-			(UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), prefab.GetComponent<T>(), method));
-		return prefab.GetComponent<T>();
+		UnityEventTools.AddPersistentListener(prefab.GetComponent<Button>().onClick, method(prefab.GetComponent<T>()));
+		return prefab;
 	}
 
 	/// <summary>The stages (AlbumStageSet): the girls of each age, a page at a time; a girl opens her detail.</summary>
@@ -49,7 +50,7 @@ public static partial class GameMainBuilder
 		GameObject prefab = global::Build.Prefab("daughterSet", typeof(AlbumStageSet));
 		AlbumStageSet set = prefab.GetComponent<AlbumStageSet>();
 		global::Build.Ui(prefab.transform, "stageBtnBase");
-		set.daughterButon = PageButton<AlbumButtonStage>("btnDaughter", "SelectThisButton").gameObject;
+		set.daughterButon = PageButton<AlbumButtonStage>("btnDaughter", b => b.SelectThisButton);
 		set.btnPrev = global::Build.Button(prefab.transform, "stagePrev", set.SelectPrevButton).gameObject;
 		set.btnNext = global::Build.Button(prefab.transform, "stageNext", set.SelectNextButton).gameObject;
 		set.lblAge = global::Build.Text(prefab.transform, "lblAge");
@@ -94,7 +95,7 @@ public static partial class GameMainBuilder
 	}
 
 	/// <summary>A ScrollRect over a content with InfiniteScroll and its setup script; the item template holds the button script and its selector.</summary>
-	static GameObject DetailList(string name, System.Type view, System.Type button, string selectorTag)
+	static GameObject DetailList(string name, Type view, Type button, string selectorTag)
 	{
 		GameObject prefab = global::Build.Prefab(name, typeof(ScrollRect));
 		GameObject content = global::Build.Ui(prefab.transform, "content", typeof(InfiniteScroll), view);
@@ -112,7 +113,7 @@ public static partial class GameMainBuilder
 		GameObject prefab = global::Build.Prefab("itemSet", typeof(AlbumItemsSet));
 		AlbumItemsSet set = prefab.GetComponent<AlbumItemsSet>();
 		global::Build.Ui(prefab.transform, "itemBtnBase");
-		set.albItemButon = PageButton<AlbumButtonItem>("btnItem", "SelectThisButton").gameObject;
+		set.albItemButon = PageButton<AlbumButtonItem>("btnItem", b => b.SelectThisButton);
 		set.btnPrev = global::Build.Button(prefab.transform, "itemPrev", set.SelectPrevButton).gameObject;
 		set.btnNext = global::Build.Button(prefab.transform, "itemNext", set.SelectNextButton).gameObject;
 		set.cardBackSprite = Resources.Load<Sprite>("Album/card_back");
@@ -126,7 +127,7 @@ public static partial class GameMainBuilder
 		GameObject prefab = global::Build.Prefab("npcsSet", typeof(AlbumNpcsSet));
 		AlbumNpcsSet set = prefab.GetComponent<AlbumNpcsSet>();
 		global::Build.Ui(prefab.transform, "npcBtnBase");
-		set.npcButon = PageButton<AlbumButtonNPC>("btnNpc", "OnClickThis").gameObject;
+		set.npcButon = PageButton<AlbumButtonNPC>("btnNpc", b => b.OnClickThis);
 		set.btnPrev = global::Build.Button(prefab.transform, "npcPrev", set.SelectPrevButton).gameObject;
 		set.btnNext = global::Build.Button(prefab.transform, "npcNext", set.SelectNextButton).gameObject;
 		set.lblPages = global::Build.Text(prefab.transform, "lblPages");
@@ -200,7 +201,7 @@ public static partial class GameMainBuilder
 		GameObject prefab = global::Build.Prefab("endingSet", typeof(AlbumEndingSet));
 		AlbumEndingSet set = prefab.GetComponent<AlbumEndingSet>();
 		global::Build.Ui(prefab.transform, "endingBtnBase");
-		set.albEndingButon = PageButton<AlbumButtonEnding>("btnEnding", "OnClickThisButton").gameObject;
+		set.albEndingButon = PageButton<AlbumButtonEnding>("btnEnding", b => b.OnClickThisButton);
 		set.btnPrev = global::Build.Button(prefab.transform, "endingPrev", set.SelectPrevButton).gameObject;
 		set.btnNext = global::Build.Button(prefab.transform, "endingNext", set.SelectNextButton).gameObject;
 		set.endingBackSprite = Resources.Load<Sprite>("Album/ending_back");
@@ -214,6 +215,7 @@ public static partial class GameMainBuilder
 	{
 		GameObject prefab = global::Build.Prefab("EndingReplay", typeof(EndingManagerForAlbum));
 		EndingManagerForAlbum replay = prefab.GetComponent<EndingManagerForAlbum>();
+		replay.endingData = global::Build.Data<EndingData>();
 		replay.ending = global::Build.Ui(prefab.transform, "ending");
 		replay.endingBg = global::Build.Image(replay.ending.transform, "endingBg");
 		replay.bgFilter = global::Build.Ui(replay.ending.transform, "bgFilter");

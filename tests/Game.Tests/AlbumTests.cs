@@ -76,5 +76,35 @@ public class AlbumTests : GameTest
 		Assert.Equal("20", TextOf("txtAge"));
 		Assert.Equal("321", TextOf("txtStr"));
 		Assert.Equal("140.0", TextOf("txtHeight"));
+
+		Player.Tap("statusClose");
+		Player.Tap("historyEnding");
+		Player.Wait(3);
+		Assert.Equal(Build.Data<EndingData>().sheets[0].list[2].end_message, TextOf("EndingWindow/ending/endingTitle"));
+		Assert.Contains("ミナ", TextOf("EndingWindow/ending/messageBox/message"));
+	}
+
+	[Fact]
+	public void EndingsReplayToTheEndAndCloseBackToTheAlbum()
+	{
+		OpenAlbum(data => data.unlockEndingData[2] = true);
+		Player.Tap("tabEnding");
+		Player.Wait(1);
+		Assert.Equal("3 %", TextOf("lblComp"));
+		Assert.False(GameObject.Find("btnEnding_1").GetComponent<Button>().enabled);
+		Player.Tap("btnEnding_2");
+		Player.Wait(3);
+		Assert.Equal(Build.Data<EndingData>().sheets[0].list[2].end_message, TextOf("endingTitle"));
+		Assert.Contains("妹", TextOf("messageBox/message"));
+		Assert.EndsWith("/ENDING_TRUE", GameObject.FindGameObjectWithTag("SoundManager").GetComponent<AudioSource>().clip.name);
+
+		Player.Tap("messageBox");
+		Player.Wait(1);
+		Assert.Equal("fin.", TextOf("messageBox/endText"));
+		Assert.True(Player.WaitFor(() => GameObject.Find("EndingWindow/btnClose") != null));
+		Player.Tap("EndingWindow/btnClose");
+		Assert.Null(GameObject.Find("EndingWindow"));
+		Assert.NotNull(GameObject.Find("SetBase/endingSet"));
+		Assert.EndsWith("/MAIN", GameObject.FindGameObjectWithTag("SoundManager").GetComponent<AudioSource>().clip.name);
 	}
 }

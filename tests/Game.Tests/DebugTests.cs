@@ -46,6 +46,28 @@ public class DebugTests : GameTest
 		Player.Tap("btnEndingBadDebug");
 		Assert.Equal(-500, Data.activeGirl.strength);
 		Assert.Equal(3, Data.activeGirl.rankJob[0]);
-		Assert.NotNull(GameObject.Find(Constant.MAIN_PARENT_POPUP).transform.Find("EndingSelectManager"));
+		Player.Wait(1);
+		Assert.Equal(Build.Data<EndingData>().sheets[0].list[(int)EndingSelectManager.END_NAME.BAD_1].end_message, TextOf("EndingWindow/ending/endingTitle"));
+	}
+
+	[Fact]
+	public void DebugButtonsStartAnEventAndOpenTheStoryTheTournamentAndThePresent()
+	{
+		StartMain(data => { data.saveData.firstFlg = false; data.saveData.tutoFlg_adv = false; data.activeGirl.name = "ハナ"; });
+		Player.Tap("btnEventDebug");
+		Assert.Equal(Build.Data<EventData>().sheets[0].list.Count, GameObject.Find("EventDebug/scrollBase").transform.childCount);
+		Player.Tap("EventDebug/scrollBase/14");
+		Player.Wait(3);
+		Assert.Null(GameObject.Find("EventDebug"));
+		Assert.Contains("ハナ", TextOf("EventWindow/messageBox/messageText"));
+
+		// 大会は開いているイベントウィンドウを探す
+		Player.Tap("btnYearEventDebug");
+		GameObject popup = GameObject.Find(Constant.MAIN_PARENT_POPUP);
+		Assert.NotNull(popup.GetComponentInChildren<YearEventManager>());
+		Player.Tap("btnMainStoryDebug");
+		Assert.NotNull(popup.GetComponentInChildren<MainStoryController>());
+		Player.Tap("btnPresentDebug");
+		Assert.NotNull(popup.GetComponentInChildren<EventBirthManager>());
 	}
 }
