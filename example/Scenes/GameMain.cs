@@ -122,6 +122,9 @@ public static partial class GameMainBuilder
 		ui.transitionFilter = transition.gameObject;
 
 		ui.hartEffect = new GameObject[] { global::Build.Prefab("HartUp"), global::Build.Prefab("HartDown") };
+		ui.ItemSet = ItemSet();
+		ui.ShopSet = ShopSet();
+		ui.CrystalShopSet = CrystalShopSet();
 	}
 
 	/// <summary>The news window InfoBoardManager opens: the news lines, or the advert with its two answers.</summary>

@@ -17,7 +17,9 @@ public static class KeptObjects
 		go.tag = "GameData";
 		go.AddComponent<FileController>();
 		go.AddComponent<GameData>();
-		go.AddComponent<ItemController>().itemData = global::Build.Data<ItemData>();
+		ItemController items = go.AddComponent<ItemController>();
+		items.itemData = global::Build.Data<ItemData>();
+		items.itemDetail = GameMainBuilder.ItemDetail();
 		go.AddComponent<LocalizeData>();
 		return go;
 	}

@@ -10,6 +10,7 @@ public class ShopInfiniteScroll : MonoBehaviour
 		bool buyFlg = (type == (int)Constant.SHOP_TYPE.BUY);
 		GameObject itemBase = transform.Find(buyFlg ? "BuyItem" : "SellItem").gameObject;
 		itemBase.SetActive(false);
+		foreach (Transform old in transform) if (old.gameObject != itemBase) Destroy(old.gameObject);
 
 		for (int i = 0; i < items.Count; i++)
 		{

@@ -57,6 +57,7 @@ public class ShopSellSet : MonoBehaviour
         if (itemController.GetItemCountInBag() > 0)
         {
             GameObject.Find("shop_place").transform.Find("SellSet").gameObject.SetActive(true);
+            GameObject.Find("SellPanel").transform.FindChild("SellItemSet").gameObject.SetActive(true);
             GameObject.Find("SellPanel").transform.FindChild("SellItemSet").GetComponent<ShopInfiniteScroll>().SetUpItem(190, sellItemArray,1);
         }
         else

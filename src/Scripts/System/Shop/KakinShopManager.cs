@@ -45,6 +45,7 @@ public class KakinShopManager : MonoBehaviour {
 
     private void Start()
     {
+        itemController.CreateKakinShopItemData();
         GameObject kakinObj = Instantiate(kakinSet) as GameObject;
         kakinObj.transform.SetParent(kakinSetBase, false);
         kakinObj.name = "kakinSet";
