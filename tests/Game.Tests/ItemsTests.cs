@@ -161,6 +161,7 @@ public class ItemsTests : GameTest
 		Player.Tap("SelectYes");
 		Player.Wait(1.5f);
 		Assert.NotNull(GameObject.Find(Constant.GO_MAIN_CRYSTALSHOP));
+		ForgetStore();
 	}
 
 	[Fact]
