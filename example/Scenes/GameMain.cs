@@ -9,6 +9,12 @@ public static partial class GameMainBuilder
 	{
 		GameObject canvas = global::Build.Ui(null, "Canvas");
 		Transform root = canvas.transform;
+		// Screen Space - Camera: the canvas scaled to world units, PixelsPerUnit pixels a unit, in front of the main camera
+		GameObject mainCamera = new GameObject("Main Camera", typeof(Camera));
+		mainCamera.tag = "MainCamera";
+		mainCamera.GetComponent<Camera>().orthographicSize = Screen.height / (2f * PixelsPerUnit);
+		mainCamera.transform.position = new Vector3(0, 0, -10);
+		root.localScale = Vector3.one / PixelsPerUnit;
 
 		GameObject background = global::Build.Ui(root, "background");
 		Image bgBack = global::Build.Image(background.transform, "bgBack");
@@ -28,7 +34,7 @@ public static partial class GameMainBuilder
 		go.tag = "GameManager";
 		GameManager game = go.AddComponent<GameManager>();
 		go.AddComponent<DownloadFileController>();
-		go.AddComponent<AchieveManager>();
+		go.AddComponent<AchieveManager>().achieveSetPref = AchieveSetPrefab();
 		go.AddComponent<EventController>().eventData = global::Build.Data<EventData>();
 		go.AddComponent<KakinItemController>();
 		game.gameDataTest = KeptObjects.GameData(global::Build.Prefab("GameData"));
@@ -43,7 +49,7 @@ public static partial class GameMainBuilder
 		game.exitWindow = ExitWindowPrefab();
 
 		Ui(setUi, windowPlace);
-		Resources.Register(Constant.CHARA_PREFAB + "chara0", Chara(0));
+		for (int step = 0; step <= 15; step++) Resources.Register(Constant.CHARA_PREFAB + "chara" + step, Chara(step));
 		Npcs();
 	}
 
@@ -121,10 +127,16 @@ public static partial class GameMainBuilder
 		transition.enabled = false;
 		ui.transitionFilter = transition.gameObject;
 
+		ui.AdventureSet = AdventureSet();
 		ui.hartEffect = new GameObject[] { global::Build.Prefab("HartUp"), global::Build.Prefab("HartDown") };
 		ui.ItemSet = ItemSet();
 		ui.ShopSet = ShopSet();
 		ui.CrystalShopSet = CrystalShopSet();
+		ui.ScheduleSet = ScheduleSet();
+		ui.statusSet = StatusWindowPrefab();
+		ui.OptionSet = OptionWindowPrefab();
+		ui.AchieveWindowPref = AchieveWindowPrefab();
+		ui.ReviewWindowPref = ReviewWindowPrefab();
 	}
 
 	/// <summary>The news window InfoBoardManager opens: the news lines, or the advert with its two answers.</summary>
@@ -205,7 +217,7 @@ public static partial class GameMainBuilder
 		tutorial.advBtnStage0Txt = global::Build.Text(tutorial.advBtnStage0.transform, "advBtnStage0Txt", "近くの森");
 		tutorial.advBtnStage0Star = global::Build.Image(tutorial.advBtnStage0.transform, "advBtnStage0Star");
 		tutorial.advBtn.SetActive(false);
-		tutorial.advConfirmBtnSet = global::Build.Ui(buttons, "advConfirmBtnSet");
+		tutorial.advConfirmBtnSet = global::Build.Ui(t, "advConfirmBtnSet");
 		global::Build.Button(tutorial.advConfirmBtnSet.transform, "advConfirmYes", tutorial.AdvConfirmBtnYes);
 		global::Build.Button(tutorial.advConfirmBtnSet.transform, "advConfirmNo", tutorial.AdvConfirmBtnNo);
 		tutorial.advConfirmBtnSet.SetActive(false);
