@@ -45,6 +45,10 @@ public static partial class GameMainBuilder
 		status.necklessImg = global::Build.Image(b, "necklessImg");
 		status.necklessName = global::Build.Text(b, "necklessName");
 		global::Build.Button(prefab.transform, "statusClose", status.SelectClose);
+		global::Build.Button(prefab.transform, "clothRoomBtn", status.CreateCustumRoom);
+		global::Build.Button(prefab.transform, "reformBtn", status.CreateReform);
+		status.clothSet = ClothRoomWindow();
+		status.reformSet = ReformWindow();
 		return prefab;
 	}
 

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class CostumesTests : GameTest
@@ -83,5 +85,38 @@ public class CostumesTests : GameTest
 		Assert.Equal(0, Data.crystal);
 		Player.Wait(0.5f);
 		Assert.Equal("20", TextOf("ReformItems/0/crystalNum"));
+	}
+
+	[Fact]
+	public void ClothRoomAndRoomChangeDressTheGirlAndChangeTheMainBackground()
+	{
+		// ダウンロード済みの絵
+		foreach (string png in new[] { "chara_0_body_2.png", "bg_home_2.png" })
+			File.Copy(Path.Combine(ServerStandIn.Root, "data_pokega2", "download", png), Path.Combine(dataPath, png));
+		StartMain(data => { data.saveData.firstFlg = data.saveData.tutoFlg_adv = false; data.costumeList.Add(2); data.reformList.Add(2); });
+		Player.Tap("StatusButton");
+		Player.Wait(1);
+
+		Player.Tap("clothRoomBtn");
+		Player.Wait(1);
+		Assert.False(GameObject.Find("ClothRoomItems/1").GetComponent<Button>().enabled);
+		Player.Tap("ClothRoomItems/2");
+		Player.Wait(1);
+		Player.Tap("decideBtn");
+		Player.Tap("ClothAlert(Clone)/SelectOK");
+		Player.Wait(0.5f);
+		Assert.Null(GameObject.Find("ClothRoomWindow"));
+		Assert.Equal(2, Data.saveData.costumeNo);
+		Assert.Equal("chara_0_body_2", GameObject.Find("CharactorSet/chara/CharactorBody").GetComponent<Image>().sprite.texture.name);
+
+		Player.Tap("reformBtn");
+		Player.Wait(1);
+		Player.Tap("RoomChangeItems/2");
+		Player.Wait(0.5f);
+		Player.Tap("decideBtn");
+		Player.Tap("ReformAlert(Clone)/SelectOK");
+		Player.Wait(0.5f);
+		Assert.Equal(2, Data.saveData.reformNo);
+		Assert.Equal("bg_home_2", GameObject.Find("background/bg").GetComponent<Image>().sprite.texture.name);
 	}
 }
