@@ -130,6 +130,9 @@ public static partial class GameMainBuilder
 
 		ui.AdventureSet = AdventureSet();
 		ui.hartEffect = new GameObject[] { global::Build.Prefab("HartUp"), global::Build.Prefab("HartDown") };
+		ui.ItemSet = ItemSet();
+		ui.ShopSet = ShopSet();
+		ui.CrystalShopSet = CrystalShopSet();
 		ui.ScheduleSet = ScheduleSet();
 		ui.statusSet = StatusWindowPrefab();
 		ui.OptionSet = OptionWindowPrefab();
