@@ -14,7 +14,7 @@ public class AlbumTests : GameTest
 	[Fact]
 	public void AlbumShowsTheUnlockedStagesAndAGirlsDetail()
 	{
-		OpenAlbum(data => data.unlockStageData[0, 0] = true);
+		OpenAlbum(data => { data.unlockStageData[0, 0] = true; data.costumeList.Add(1); data.reformList.Add(2); });
 		Assert.NotNull(GameObject.Find("AlbumWindow/SetBase/daughterSet"));
 		Player.Tap("discriptionClose");
 		Assert.False(GameObject.Find("GameData").GetComponent<FileController>().load().albumFirstFlg);
@@ -29,6 +29,16 @@ public class AlbumTests : GameTest
 		Assert.Equal("Chara/body/chara1body_full", chara.charactorBaseBody.sprite.texture.name);
 		Player.Tap("face3");
 		Assert.Equal("Chara/face/face_1_3_full", chara.charactorBaseFace.sprite.texture.name);
+
+		// clothes_data: 0-2 はどの年齢でも、4 と 6 がこの娘の服。持っている服と部屋だけ選べる
+		Transform cloth = GameObject.Find("clothSetObject/clothParts(Clone)/content").transform;
+		Assert.True(cloth.Find("1").GetComponent<Button>().enabled);
+		Assert.False(cloth.Find("2").GetComponent<Button>().enabled);
+		Assert.True(cloth.Find("4").gameObject.activeSelf);
+		Assert.False(cloth.Find("5").gameObject.activeSelf);
+		Transform room = GameObject.Find("reformSetObject/roomParts(Clone)/content").transform;
+		Assert.True(room.Find("2").GetComponent<Button>().enabled);
+		Assert.False(room.Find("1").GetComponent<Button>().enabled);
 	}
 
 	[Fact]
@@ -40,6 +50,8 @@ public class AlbumTests : GameTest
 		Assert.Equal("4 %", TextOf("lblComp"));
 		Assert.True(GameObject.Find("btnItem_0").GetComponent<Button>().enabled);
 		Assert.False(GameObject.Find("btnItem_1").GetComponent<Button>().enabled);
+		Player.Tap("btnItem_0");
+		Assert.Equal(Data.GetComponent<ItemController>().itemData.sheets[0].list[0].item_name, TextOf("ItemDetail(Clone)/itemName"));
 	}
 
 	[Fact]
