@@ -52,6 +52,7 @@ public static partial class GameMainBuilder
 		Ui(setUi, windowPlace);
 		for (int step = 0; step <= 15; step++) Resources.Register(Constant.CHARA_PREFAB + "chara" + step, Chara(step));
 		Npcs();
+		DebugTools(root, game);
 	}
 
 	/// <summary>The NPCs of the events and the album ("Npc/npc0" … "npc9", tag "Npc"): a face with its eight expressions.</summary>
@@ -138,6 +139,7 @@ public static partial class GameMainBuilder
 		ui.OptionSet = OptionWindowPrefab();
 		ui.AchieveWindowPref = AchieveWindowPrefab();
 		ui.ReviewWindowPref = ReviewWindowPrefab();
+		ui.AlbumSet = AlbumSet();
 	}
 
 	/// <summary>The news window InfoBoardManager opens: the news lines, or the advert with its two answers.</summary>
