@@ -98,12 +98,9 @@ public static partial class GameMainBuilder
 	static GameObject DetailList(string name, Type view, Type button, string selectorTag)
 	{
 		GameObject prefab = global::Build.Prefab(name, typeof(ScrollRect));
-		GameObject content = global::Build.Ui(prefab.transform, "content", typeof(InfiniteScroll), view);
-		GameObject item = global::Build.Ui(content.transform, "item", typeof(Image), typeof(Button), button);
+		GameObject item = ScrollList(prefab.transform, "content", view, "item", typeof(Image), typeof(Button), button);
 		global::Build.Image(item.transform, "selector").tag = selectorTag;
-		InfiniteScroll scroll = content.GetComponent<InfiniteScroll>();
-		scroll.itemBase = item.GetComponent<RectTransform>();
-		scroll.direction = InfiniteScroll.Direction.Horizontal;
+		item.transform.parent.GetComponent<InfiniteScroll>().direction = InfiniteScroll.Direction.Horizontal;
 		return prefab;
 	}
 

@@ -132,9 +132,7 @@ public static partial class GameMainBuilder
 	static GameObject ScheduleAfterSlider(Transform parent, string name)
 	{
 		GameObject bar = global::Build.Ui(parent, name);
-		GameObject after = global::Build.Ui(bar.transform, "after", typeof(Slider));
-		after.GetComponent<Slider>().maxValue = Constant.MAX_STATUS_BAR;
-		global::Build.Image(global::Build.Ui(after.transform, "Fill Area").transform, "Fill");
+		Slider after = StatusSlider(bar.transform, "after");
 		global::Build.Text(after.transform, "afterText");
 		global::Build.Text(after.transform, "changeText");
 		return bar;
