@@ -14,7 +14,7 @@ public class AdventureTests : GameTest
 	/// <summary>From the main screen (tutorial done) through the first stage's confirmation to the ready screen.</summary>
 	static void ReadyAdventure(Action<GameData> prepare)
 	{
-		StartMain(data => { data.saveData.firstFlg = data.saveData.tutoFlg_adv = false; prepare(data); });
+		StartPlaying(prepare);
 		Player.Tap("AdventureButton");
 		Player.Wait(1.5f);
 		Player.Tap("btnStage0");

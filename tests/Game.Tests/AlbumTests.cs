@@ -6,7 +6,7 @@ public class AlbumTests : GameTest
 {
 	static void OpenAlbum(System.Action<GameData> prepare)
 	{
-		StartMain(data => { data.saveData.firstFlg = false; data.saveData.tutoFlg_adv = false; prepare(data); });
+		StartPlaying(prepare);
 		Player.Tap("AlbumButton");
 		Player.Wait(2);
 	}

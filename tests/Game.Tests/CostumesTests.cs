@@ -9,7 +9,7 @@ public class CostumesTests : GameTest
 	/// <summary>The main screen without the tutorial, the data prepared, then the shop select and one of its shops.</summary>
 	static void OpenShop(Action<GameData> prepare, string shop)
 	{
-		StartMain(data => { data.saveData.firstFlg = data.saveData.tutoFlg_adv = false; prepare(data); });
+		StartPlaying(prepare);
 		Player.Tap("ShopButton");
 		Player.Wait(1.5f);
 		Player.Tap(shop);
@@ -93,7 +93,7 @@ public class CostumesTests : GameTest
 		// ダウンロード済みの絵
 		foreach (string png in new[] { "chara_0_body_2.png", "bg_home_2.png" })
 			File.Copy(Path.Combine(ServerStandIn.Root, "data_pokega2", "download", png), Path.Combine(dataPath, png));
-		StartMain(data => { data.saveData.firstFlg = data.saveData.tutoFlg_adv = false; data.costumeList.Add(2); data.reformList.Add(2); });
+		StartPlaying(data => { data.costumeList.Add(2); data.reformList.Add(2); });
 		Player.Tap("StatusButton");
 		Player.Wait(1);
 

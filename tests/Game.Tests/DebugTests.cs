@@ -34,7 +34,7 @@ public class DebugTests : GameTest
 	[Fact]
 	public void DebugButtonsUnlockTheAlbumAndPresetTheEndingAbilities()
 	{
-		StartMain(data => { data.saveData.firstFlg = false; data.saveData.tutoFlg_adv = false; });
+		StartPlaying(data => { });
 		Player.Tap("btnAlbumDebug");
 		Assert.All(Data.unlockEndingData, Assert.True);
 		Player.Tap("AlbumButton");
@@ -53,7 +53,7 @@ public class DebugTests : GameTest
 	[Fact]
 	public void DebugButtonsStartAnEventAndOpenTheStoryTheTournamentAndThePresent()
 	{
-		StartMain(data => { data.saveData.firstFlg = false; data.saveData.tutoFlg_adv = false; data.activeGirl.name = "ハナ"; });
+		StartPlaying(data => data.activeGirl.name = "ハナ");
 		Player.Tap("btnEventDebug");
 		Assert.Equal(Build.Data<EventData>().sheets[0].list.Count, GameObject.Find("EventDebug/scrollBase").transform.childCount);
 		Player.Tap("EventDebug/scrollBase/14");

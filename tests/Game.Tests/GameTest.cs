@@ -45,6 +45,12 @@ public abstract class GameTest : IDisposable
 		Player.Wait(3);
 	}
 
+	/// <summary>StartMain for a girl past the tutorial.</summary>
+	protected static void StartPlaying(Action<GameData> prepare)
+	{
+		StartMain(data => { data.saveData.firstFlg = data.saveData.tutoFlg_adv = false; prepare(data); });
+	}
+
 	protected static string TextOf(string name)
 	{
 		return GameObject.Find(name).GetComponent<Text>().text;

@@ -14,12 +14,6 @@ public class ItemsTests : GameTest
 		foreach (int cd in codes) items.LootItemToBag(new SaveData.MyItemData { itemDetail = items.GetItemData(cd) });
 	}
 
-	/// <summary>The main screen without the tutorial, the data prepared.</summary>
-	static void StartWithoutTutorial(Action<GameData> prepare)
-	{
-		StartMain(data => { data.saveData.firstFlg = data.saveData.tutoFlg_adv = false; prepare(data); });
-	}
-
 	static void Open(string menu, string window = null)
 	{
 		Player.Tap(menu);
@@ -37,7 +31,7 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void BagUsesEquipsAndTakesOffItems()
 	{
-		StartWithoutTutorial(data => { data.activeGirl.fatigue = 500; Give(data, 3, 3, 0); });
+		StartPlaying(data => { data.activeGirl.fatigue = 500; Give(data, 3, 3, 0); });
 		Open("BagButton");
 		Assert.Equal("3", TextOf("nowCarryNum"));
 
@@ -73,7 +67,7 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void HoldingAnItemShowsItsDetailATapDoesNot()
 	{
-		StartWithoutTutorial(data => { data.activeGirl.fatigue = 500; Give(data, 3); });
+		StartPlaying(data => { data.activeGirl.fatigue = 500; Give(data, 3); });
 		Open("BagButton", "UseTab");
 		Player.Hold("UseItems/0", 1);
 		Assert.Equal("栄養ドリンク", TextOf("ItemDetail(Clone)/itemName"));
@@ -100,7 +94,7 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void GoldShopBuysAndSellsForMoney()
 	{
-		StartWithoutTutorial(data => data.money = 5000);
+		StartPlaying(data => data.money = 5000);
 		Open("ShopButton", "ShopBtn");
 		Assert.Equal(10, Listed("BuyItemSet"));
 		ItemData.Param first = ((SaveData.MyItemData)Data.shopItemList[0]).itemDetail;
@@ -130,7 +124,7 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void SellListComesBackAfterTheBagWasEmpty()
 	{
-		StartWithoutTutorial(data => data.money = 5000);
+		StartPlaying(data => data.money = 5000);
 		Open("ShopButton", "ShopBtn");
 		Player.Tap("SellTab");
 		Assert.Null(GameObject.Find("SellItemSet"));
@@ -144,7 +138,7 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void RenkinShopTradesCrystalsForItemsAndBagSize()
 	{
-		StartWithoutTutorial(data => data.crystal = 35);
+		StartPlaying(data => data.crystal = 35);
 		Open("ShopButton", "RenkinShopBtn");
 		Assert.Equal("大きなカバン", TextOf("RenkinItems/2/itemName"));
 		Player.Tap("RenkinItems/2");
@@ -167,7 +161,7 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void AdRemovalLeavesTheRenkinListAlsoAfterARestart()
 	{
-		StartWithoutTutorial(data => data.crystal = 40);
+		StartPlaying(data => data.crystal = 40);
 		Open("ShopButton", "RenkinShopBtn");
 		Player.Tap("RenkinItems/0");
 		Player.Tap("BuyKakinItemOK");
@@ -176,7 +170,7 @@ public class ItemsTests : GameTest
 		Assert.Equal("冒険の砂時計", TextOf("RenkinItems/0/itemName"));
 
 		Restart();
-		StartWithoutTutorial(data => { });
+		StartPlaying(data => { });
 		Open("ShopButton", "RenkinShopBtn");
 		Assert.Equal("冒険の砂時計", TextOf("RenkinItems/0/itemName"));
 	}
@@ -193,7 +187,7 @@ public class ItemsTests : GameTest
 		ForgetStore();
 		try
 		{
-			StartWithoutTutorial(data => data.crystal = 5);
+			StartPlaying(data => data.crystal = 5);
 			Open("CrystalButton");
 			Assert.Equal("$0.01", TextOf("Crystal380/price"));
 			Player.Tap("Crystal55");

@@ -6,16 +6,6 @@ using Xunit;
 
 public class MainScreenTests : GameTest
 {
-	/// <summary>The main screen of a girl past the tutorial.</summary>
-	static void StartPlaying(Action<GameData> prepare)
-	{
-		StartMain(data => {
-			data.saveData.firstFlg = false;
-			data.saveData.tutoFlg_adv = false;
-			prepare(data);
-		});
-	}
-
 	static T Find<T>() where T : Component { return UnityEngine.Object.FindObjectOfType<T>(); }
 
 	[Fact]
