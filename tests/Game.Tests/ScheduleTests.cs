@@ -121,7 +121,7 @@ public class ScheduleTests : GameTest
 		Play("tap ScheduleResult|wait 4.5");
 		Assert.Equal("「鍛冶屋」\r\nランクアップ！！", TextOf("rankUpSet/textMask/rankupText"));
 		Assert.Contains("FadeIn", GameObject.Find("starPlace/rankUpStarAnime(Clone)").GetComponent<Animator>().triggers);
-		// 小イベントの抽選 (15%) を外す: EventData が空だと、当たっても何も起こらず月が進まない
+		// 小イベントの抽選 (15%) を外す: 当たるとイベントが開き、月はその後で進む
 		Random.InitState(4);
 		Play("tap rankUpSet");
 		Assert.Equal(ads + 1, NendAdInterstitial.shownCount);
