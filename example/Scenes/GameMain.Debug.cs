@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEditor.Events;
 
 /// <summary>The debug buttons of the main screen: unlock the album, list and start the events, the ending choice with preset abilities,
-/// the main story, the tournament and the birthday present (the prefabs the game uses).</summary>
+/// the main story, the tournament (on the event window) and the birthday present (the prefabs the game uses).</summary>
 public static partial class GameMainBuilder
 {
 	static void DebugTools(Transform root, GameManager game)
@@ -34,7 +34,8 @@ public static partial class GameMainBuilder
 		global::Build.Button(ending.transform, "btnEndingSatanDebug", ending.CreateEndingSelectForSatan);
 
 		Tool<MainStoryDebug>(tools, "btnMainStoryDebug", d => d.CreateMainStory).mainstorypref = events.mainstorypref;
-		Tool<YearEventDebug>(tools, "btnYearEventDebug", d => d.DebugBtn).yearEvent = events.eventSet.GetComponent<EventManager>().yearEventSet;
+		// 大会は開いているイベントウィンドウの上で始まる
+		Tool<YearEventDebug>(events.eventSet.transform, "btnYearEventDebug", d => d.DebugBtn).yearEvent = events.eventSet.GetComponent<EventManager>().yearEventSet;
 		Tool<PresentDebug>(tools, "btnPresentDebug", d => d.CreatePresent).eventPref = events.eventSet;
 	}
 

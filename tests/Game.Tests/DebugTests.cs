@@ -14,6 +14,7 @@ public class DebugTests : GameTest
 		Player.Type("ifName", "ミナ");
 		Player.Type("ifStr", "321");
 		Player.Type("ifMoney", "5000");
+		Player.Type("ifCrystal", "30");
 		Player.Type("ifStage", "2");
 		Player.Type("ifStep", "3");
 		Player.Tap("StartButton");
@@ -22,6 +23,7 @@ public class DebugTests : GameTest
 
 		Assert.Equal("ミナ", TextOf("girlsName"));
 		Assert.Equal("5,000", TextOf("money"));
+		Assert.Equal("30", TextOf("crystal"));
 		Assert.Equal(8, Data.activeGirl.step);
 		Assert.True(Data.unlockStageData[1, 2]);
 		Assert.Equal("Chara/body/chara8body_full", GameObject.Find("CharactorSet/chara").GetComponent<CharactorTap>().charactorBaseBody.sprite.texture.name);
@@ -43,6 +45,12 @@ public class DebugTests : GameTest
 		Player.Wait(1);
 		Assert.Equal("100 %", TextOf("lblComp"));
 
+		Player.Tap("btnEndingSatanDebug");
+		Player.Wait(1);
+		Assert.Equal("魔王", TextOf("EndingWindow/ending/endingTitle"));
+		Object.Destroy(GameObject.Find("EndingWindow"));
+		Player.Wait(0.1f);
+
 		Player.Tap("btnEndingBadDebug");
 		Assert.Equal(-500, Data.activeGirl.strength);
 		Assert.Equal(3, Data.activeGirl.rankJob[0]);
@@ -54,6 +62,17 @@ public class DebugTests : GameTest
 	public void DebugButtonsStartAnEventAndOpenTheStoryTheTournamentAndThePresent()
 	{
 		StartPlaying(data => data.activeGirl.name = "ハナ");
+		// 誕生日のプレゼント: 贈ると反応とトーストの後、ウィンドウが閉じる
+		Player.Tap("btnPresentDebug");
+		GameObject popup = GameObject.Find(Constant.MAIN_PARENT_POPUP);
+		Assert.NotNull(popup.GetComponentInChildren<EventBirthManager>());
+		Player.Tap("gold500");
+		Player.Tap("btnSubmit");
+		Player.Wait(1);
+		Assert.Equal("好感度+1", TextOf("toastMessage"));
+		Player.Hold("messageBtn", 1);
+		Player.Wait(2);
+
 		Player.Tap("btnEventDebug");
 		Assert.Equal(Build.Data<EventData>().sheets[0].list.Count, GameObject.Find("EventDebug/scrollBase").transform.childCount);
 		Player.Tap("EventDebug/scrollBase/14");
@@ -61,13 +80,12 @@ public class DebugTests : GameTest
 		Assert.Null(GameObject.Find("EventDebug"));
 		Assert.Contains("ハナ", TextOf("EventWindow/messageBox/messageText"));
 
-		// 大会は開いているイベントウィンドウを探す
+		// 大会は開いているイベントウィンドウの上で始まり、司会の言葉の後にスタート
 		Player.Tap("btnYearEventDebug");
-		GameObject popup = GameObject.Find(Constant.MAIN_PARENT_POPUP);
 		Assert.NotNull(popup.GetComponentInChildren<YearEventManager>());
+		Player.Hold("YearEventWindow/messageBox/messageBtn", 1);
+		Assert.True(Player.WaitFor(() => GameObject.Find("startBtn") != null));
 		Player.Tap("btnMainStoryDebug");
 		Assert.NotNull(popup.GetComponentInChildren<MainStoryController>());
-		Player.Tap("btnPresentDebug");
-		Assert.NotNull(popup.GetComponentInChildren<EventBirthManager>());
 	}
 }

@@ -94,7 +94,7 @@ public class ItemsTests : GameTest
 	[Fact]
 	public void GoldShopBuysAndSellsForMoney()
 	{
-		StartPlaying(data => data.money = 5000);
+		StartPlaying(data => { data.money = 5000; data.totalItemCount = 3; });
 		Open("ShopButton", "ShopBtn");
 		Assert.Equal(10, Listed("BuyItemSet"));
 		ItemData.Param first = ((SaveData.MyItemData)Data.shopItemList[0]).itemDetail;
@@ -103,7 +103,8 @@ public class ItemsTests : GameTest
 		Player.Tap("BuyItemOK");
 		Player.Tap("BuyItem0");
 		Player.Tap("BuyItemOK");
-		Assert.Equal(5000 - first.buying_price - second.buying_price, Data.money);
+		// 5個目の購入で、アイテム取得個数の達成 (ゴールド)
+		Assert.Equal(5000 + AchieveManager.REWARD_ITEM_COUNT[0] - first.buying_price - second.buying_price, Data.money);
 		Assert.Equal(2, Data.itemList.Count);
 		Assert.Equal(8, Data.shopItemList.Count);
 
@@ -112,7 +113,7 @@ public class ItemsTests : GameTest
 		Assert.Equal(2, Listed("SellItemSet"));
 		Player.Tap("SellItem0");
 		Player.Tap("SellItemOK");
-		Assert.Equal(5000 - first.buying_price - second.buying_price + first.selling_price, Data.money);
+		Assert.Equal(5000 + AchieveManager.REWARD_ITEM_COUNT[0] - first.buying_price - second.buying_price + first.selling_price, Data.money);
 		Assert.Single(Data.itemList);
 
 		Data.money = 0;

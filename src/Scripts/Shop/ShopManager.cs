@@ -305,6 +305,7 @@ public class ShopManager : MonoBehaviour
         gameData.money -= itemData.itemDetail.buying_price;
 
         itemController.LootItemToBag(itemData);
+        GameObject.Find("GameManager").GetComponent<AchieveManager>().AchieveCheckAfterShopBuy();
 
         //アイテムをshopから削除
         for (int i = 0; i < gameData.shopItemList.Count; i++)

@@ -78,6 +78,7 @@ public class DebugManager : MonoBehaviour {
 		
 		//お金
 		gameData.money = int.Parse(ifMoney.text);
+		gameData.crystal = int.Parse(ifCrystal.text);
 
 		//チュートリアル無し
 		gameData.saveData.tutoFlg_adv = false;

@@ -51,10 +51,10 @@ public class EndingDebug : MonoBehaviour
 
     public void CreateEndingSelectForSatan() {
         gameData.activeGirl.name = "アイウエオカキクケコ";
-        gameData.activeGirl.strength = 1000;
+        gameData.activeGirl.strength = 2000;
         gameData.activeGirl.intelligence = 1000;
         gameData.activeGirl.dextality = 1000;
-        gameData.activeGirl.appeal = 1500;
+        gameData.activeGirl.appeal = 2000;
         gameData.activeGirl.moral = -1000;
         gameData.activeGirl.renown = 0;
         gameData.activeGirl.hart = 0;
