@@ -67,6 +67,7 @@ public class Typewriter : MonoBehaviour {
 			i = 0;
 			typewriteFlg = true;
 			arrowFlg = false;
+			iTween.Stop(this.gameObject);
 			msgArrow.GetComponent<Image>().color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 		}
 	}

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.WWW: a download a coroutine can yield on. http(s) goes through HttpClient (finished before the
 // next simulated frame, so the clock stays the same from run to run),
-// file:// reads the file system; text, bytes, error (null when it went well), textureNonReadable, GetAudioClip.
+// file:// reads the file system; text, bytes, error (null when it went well), textureNonReadable, GetAudioClip; Dispose lets go of the data.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		static readonly HttpClient s_Http = new HttpClient();
 
@@ -126,6 +126,12 @@ namespace UnityEngine
 				if (m_Done) tex.LoadImage(m_Bytes);
 				return tex;
 			}
+		}
+
+		/// <summary>Lets go of the downloaded data.</summary>
+		public void Dispose()
+		{
+			m_Bytes = new byte[0];
 		}
 
 		/// <summary>A clip named after the file, of unknown length (0: a source plays it until stopped).</summary>

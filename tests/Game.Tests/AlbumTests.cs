@@ -24,9 +24,12 @@ public class AlbumTests : GameTest
 		Assert.True(GameObject.Find("btnDaughter_1").GetComponent<Button>().enabled);
 		Assert.False(GameObject.Find("btnDaughter_2").GetComponent<Button>().enabled);
 		Player.Tap("btnDaughter_1");
+		// 表情ボタンはフェードイン中から効く
+		Player.Tap("face2");
 		Player.Wait(1);
 		CharactorTap chara = GameObject.Find("AlbumDaughterDetailWindow/charactorPlace/chara").GetComponent<CharactorTap>();
 		Assert.Equal("Chara/body/chara1body_full", chara.charactorBaseBody.sprite.texture.name);
+		Assert.Equal("Chara/face/face_1_2_full", chara.charactorBaseFace.sprite.texture.name);
 		Player.Tap("face3");
 		Assert.Equal("Chara/face/face_1_3_full", chara.charactorBaseFace.sprite.texture.name);
 

@@ -74,6 +74,27 @@ public class CostumesTests : GameTest
 	}
 
 	[Fact]
+	public void CostumeAndRoomListsEndingWithANewLineAreReadWhole()
+	{
+		string[] kept = { Constant.CLOTHES_DATA_FILE, Constant.REFORM_DATA_FILE };
+		foreach (string file in new[] { "clothes_data.txt", "reform_data.txt" })
+			File.WriteAllText(Path.Combine(dataPath, file), File.ReadAllText(Path.Combine(ServerStandIn.Root, "data_pokega2", file)) + "\n");
+		Constant.CLOTHES_DATA_FILE = "file://" + Path.Combine(dataPath, "clothes_data.txt");
+		Constant.REFORM_DATA_FILE = "file://" + Path.Combine(dataPath, "reform_data.txt");
+		try
+		{
+			StartPlaying(data => { });
+		}
+		finally
+		{
+			Constant.CLOTHES_DATA_FILE = kept[0];
+			Constant.REFORM_DATA_FILE = kept[1];
+		}
+		Assert.Equal(File.ReadAllLines(Path.Combine(dataPath, "clothes_data.txt")).Length, Data.saveData.clothesDataList.Count);
+		Assert.Equal(3, Data.saveData.reformDataList.Count);
+	}
+
+	[Fact]
 	public void RoomIsBoughtWithCrystals()
 	{
 		OpenShop(data => data.crystal = 30, "ReformShopBtn");

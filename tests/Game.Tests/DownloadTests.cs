@@ -118,6 +118,18 @@ public class DownloadTests : GameTest
 	}
 
 	[Fact]
+	public void AListEndingWithANewLineIsDownloadedToTheEnd()
+	{
+		string address = FolderServer("tuto_main_1.png," + Md5(Path.Combine(DownloadFolder, "tuto_main_1.png")) + "\n", "tuto_main_1.png");
+		WithDownloadServer(address, () =>
+		{
+			StartLoading();
+			Assert.True(Player.WaitFor(() => SceneManager.GetActiveScene().name == "Opening"));
+		});
+		Assert.True(File.Exists(Path.Combine(dataPath, "tuto_main_1.png")));
+	}
+
+	[Fact]
 	public void AFileFailingItsChecksumThreeTimesShowsDownLoadError()
 	{
 		string address = FolderServer("tuto_main_1.png,00000000000000000000000000000000", "tuto_main_1.png");

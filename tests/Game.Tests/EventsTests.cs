@@ -79,6 +79,21 @@ public class EventsTests : GameTest
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
+	[Fact]
+	public void ALineBringingAnotherNpcGivesItTheFaceAndPlaysItsEffectsInAnyOrder()
+	{
+		StartMain(data => Prepare(data, 8, 0));
+		EndMonth();
+		Assert.NotNull(GameObject.Find("npcPlace/npc"));
+		EventTypewriter typewriter = GameObject.Find("EventWindow/messageBox").GetComponent<EventTypewriter>();
+		typewriter.initMessage(new[] { "[NPC:迷子:npc2:3][shake:0.5]ママ[flash:1,1,1,1:1]" });
+		typewriter.StartMessage();
+		Player.Wait(2);
+		Assert.Equal("ママ", TextOf("EventWindow/messageBox/messageText"));
+		Assert.Equal("Npc/face/npc2_3", GameObject.Find("npcPlace/npc").GetComponent<NPCManager>().face.sprite.texture.name);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
 	static SaveData.MyItemData Present(int row)
 	{
 		SaveData.MyItemData item = new SaveData.MyItemData();

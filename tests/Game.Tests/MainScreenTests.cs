@@ -226,7 +226,10 @@ public class MainScreenTests : GameTest
 	public void TheWholeTutorialWalksThroughTheScheduleAndTheFirstAdventureOnce()
 	{
 		StartMain(data => data.koukokuFlg = true);
-		Play("tap SkipNo|wait 1|read|tap mainDisp/next|tap mainDisp/next|tap mainDisp/next|tap mainDisp/closeBtn|wait 1|read");
+		Play("tap SkipNo|wait 1|read|tap mainDisp/next|tap mainDisp/next|tap mainDisp/next|tap mainDisp/closeBtn|wait 1");
+		// 次の文を打つ間、前の文の矢印は点滅をやめて消えている
+		Assert.Equal(0, GameObject.Find("TutorialSet/messageBox/msgArrow").GetComponent<Image>().color.a);
+		Play("read");
 		Play("tap tutoScheduleBtn|wait 3|read|tap scheduleDisp/next|tap scheduleDisp/closeBtn|wait 1|read");
 		Play("tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap schedule_icon_kajiya|tap submitOK|wait 5|tap Skip|wait 40|read");
 		Play("tap scheduleResultDisp/closeBtn|wait 1|read|tap ScheduleResult|wait 3|read");

@@ -63,6 +63,7 @@ public class DownloadFileController : MonoBehaviour {
             }
             Texture2D tex2D = www.textureNonReadable;
             img.sprite = Sprite.Create(tex2D, new Rect(0, 0, tex2D.width, tex2D.height), Vector2.zero);
+            www.Dispose();
         }
     }
     #endregion

@@ -284,7 +284,7 @@ public class AlbumDetail : MonoBehaviour {
         SoundManager.Instance.PlaySE( SoundManager.ENUM_SE.SELECT, 0.7f );
 
         //適応
-        var charactorTap = this.charactorPlace.transform.Find("chara").GetComponent <CharactorTap>();
+        var charactorTap = this.chara.GetComponent <CharactorTap>();
         
         charactorTap.AlbumChangeFace( faceNo );
     }

@@ -127,7 +127,7 @@ public class Constant : MonoBehaviour {
 	public static int PAGE_ITEM_NUM = 10;
 	// 言語
 	public static int LOCALIZE_JA = 0;
-	public static int LOCALIZE_EN = 0;
+	public static int LOCALIZE_EN = 1;
 	public static float MAIN_BOTTOM_PANEL_POSI_NORMAL = 0f;
 	public static float MAIN_BOTTOM_PANEL_POSI_OUT = -260f;
 

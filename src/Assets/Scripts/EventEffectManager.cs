@@ -108,10 +108,11 @@ public class EventEffectManager : MonoBehaviour
 
     private void SetColor(string[] colorStr)
     {
-        img.color = new Color(float.Parse(colorStr[0]),
-                                    float.Parse(colorStr[1]),
-                                    float.Parse(colorStr[2]),
-                                    float.Parse(colorStr[3]));
+        System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+        img.color = new Color(float.Parse(colorStr[0], invariant),
+                                    float.Parse(colorStr[1], invariant),
+                                    float.Parse(colorStr[2], invariant),
+                                    float.Parse(colorStr[3], invariant));
     }
 
     private void DestroyEffect()

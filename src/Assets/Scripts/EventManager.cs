@@ -673,7 +673,7 @@ public class EventManager : MonoBehaviour {
         Hashtable shake = new Hashtable();
         shake.Add("x", 0.1f);
         shake.Add("y", 0.1f);
-        shake.Add("time", float.Parse(shakeInfo[1]));
+        shake.Add("time", float.Parse(shakeInfo[1], System.Globalization.CultureInfo.InvariantCulture));
         shake.Add("oncompleteparams", gameObject);
         shake.Add("oncompletetarget", gameObject);
 
@@ -688,7 +688,7 @@ public class EventManager : MonoBehaviour {
         Hashtable shake = new Hashtable();
         shake.Add("x", 0.1f);
         shake.Add("y", 0.1f);
-        shake.Add("time", float.Parse(shakeInfo[1]));
+        shake.Add("time", float.Parse(shakeInfo[1], System.Globalization.CultureInfo.InvariantCulture));
         shake.Add("oncompleteparams", gameObject);
         shake.Add("oncompletetarget", gameObject);
 

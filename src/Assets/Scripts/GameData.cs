@@ -203,9 +203,14 @@ public class GameData : MonoBehaviour
         itemCompAry = saveData.itemCompAry;
         serialGetAry = saveData.serialGetAry;
         lastShareCrystalDay = saveData.lastShareCrystalDay;
+        reformList = saveData.reformList;
+        reformNo = saveData.reformNo;
+        costumeList = saveData.costumeList;
+        costumeNo = saveData.costumeNo;
 
         advLastDate = saveData.advLastDate;
 
+        reviewFlg = saveData.reviewFlg;
         reviewViewFlg = saveData.reviewViewFlg;
 		
 		loginLastDate = saveData.loginLastDate;

@@ -79,7 +79,7 @@ public class KakinItemController : MonoBehaviour
 
 		string fileStr = www.text;
 		//1行を配列に格納
-		string[] data = fileStr.Split('\n');
+		string[] data = fileStr.Split(new char[]{'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
 		//列を配列に格納
 		for (int i = 0; i<data.Length; i++) {
 			string[] file = data[i].Split(',');
@@ -133,7 +133,7 @@ public class KakinItemController : MonoBehaviour
 
 		string fileStr = www.text;
 		//1行を配列に格納
-		string[] data = fileStr.Split('\n');
+		string[] data = fileStr.Split(new char[]{'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
 		//列を配列に格納
 		for (int i = 0; i<data.Length; i++) {
 			string[] file = data[i].Split(',');

@@ -302,7 +302,7 @@ public class LoginBonus : MonoBehaviour {
 	
 	private void StopBlinkTapToNext()
 	{
-		iTween.Stop((taptonext).gameObject);
+		iTween.Stop(this.gameObject);
 		taptonext.enabled = false;
 	}
 	

@@ -29,7 +29,7 @@ public class NameMakingManager : MonoBehaviour {
 	public void PushNext() {
 		SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.SUBMIT, 0.7f);
 		
-		girlName = nameIf.text;
+		girlName = nameIf.text.Trim();
 		if(!isCheckName(girlName) ) {
 			Instantiate (nameErrorWindowPref);
 			return;

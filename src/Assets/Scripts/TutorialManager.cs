@@ -187,6 +187,7 @@ public class TutorialManager : MonoBehaviour
                 }
                 Texture2D tex2D = www.textureNonReadable;
                 sprite[i] = Sprite.Create(tex2D, new Rect(0, 0, tex2D.width, tex2D.height), Vector2.zero);
+                www.Dispose();
             }
         }
     }

@@ -100,7 +100,7 @@ public class OpeningManager : MonoBehaviour {
 		yield return ViewStoryString ();
 		yield return ViewStoryString ();
 		yield return ViewStoryString ();
-		ph4Obj.GetComponent<OpeningPh4> ().FadeOut ();
+		ph4Obj.GetComponent<OpeningPh4> ().EndPhase ();
 	}
 
 	private IEnumerator OpeningPhase5 () {

@@ -122,7 +122,7 @@ public class FileDownLoader : MonoBehaviour {
 		string fileStr = www.text;
 
 		//改行で分ける
-		string[] fileInfoLine = fileStr.Split("\n"[0]);
+		string[] fileInfoLine = fileStr.Split(new char[]{"\n"[0]}, System.StringSplitOptions.RemoveEmptyEntries);
 		fileName = new string[fileInfoLine.Length];
 		fileCheck = new string[fileInfoLine.Length];
 		checkCounter = new int[fileInfoLine.Length];

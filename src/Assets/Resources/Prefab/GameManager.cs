@@ -155,6 +155,7 @@ public class GameManager : MonoBehaviour {
 			if (! string.IsNullOrEmpty (www.error)) {
 				// エラー発生
 				adventureTime = Constant.ADV_CHARGE_TIME;
+				www.Dispose();
 
 				yield break;
 			}
@@ -162,8 +163,9 @@ public class GameManager : MonoBehaviour {
 				// 読み込みできてない
 				adventureTime = Constant.ADV_CHARGE_TIME;
 			} else {
-				adventureTime = float.Parse(www.text);
+				adventureTime = float.Parse(www.text, System.Globalization.CultureInfo.InvariantCulture);
 			}
+			www.Dispose();
 
 		}
 

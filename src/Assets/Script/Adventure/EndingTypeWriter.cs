@@ -44,6 +44,7 @@ public class EndingTypeWriter : MonoBehaviour {
             i = 0;
             typewriteFlg = true;
             arrowFlg = false;
+            iTween.Stop(gameObject);
         }
     }
 

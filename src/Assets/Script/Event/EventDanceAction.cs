@@ -143,7 +143,7 @@ public class EventDanceAction : MonoBehaviour {
 	public void Walk(float posiX,string nextDance){
 		
 		status = STAT.WALK;
-        if (transform.position.x > posiX){
+        if (transform.localPosition.x > posiX){
 			transform.localScale = new Vector2(1,1);
 		}else{
 			transform.localScale = new Vector2(-1,1);

@@ -32,6 +32,7 @@ public class EndingBrothTypeWriter : MonoBehaviour{
 		i = 0;
 		typewriteFlg = true;
 		arrowFlg = false;
+		iTween.Stop(gameObject);
 	}
 	
 	void Update(){

@@ -176,7 +176,7 @@ public class EventTypewriter : MonoBehaviour {
                     if (GameObject.Find("npc"))
                     {
                         GameObject obj = GameObject.FindGameObjectWithTag("Npc");
-                        Destroy(obj);
+                        DestroyImmediate(obj);
                     }
 
                     GameObject p = Instantiate(Resources.Load(NPC_PREF_PATH + strAry[2])) as GameObject;
@@ -217,7 +217,8 @@ public class EventTypewriter : MonoBehaviour {
         //矢印を出さない
         arrowFlg = false;
 
-        //矢印のalpha値をリセット
+        //矢印の点滅を止めてalpha値をリセット
+        iTween.Stop(this.gameObject);
         msgArrow.GetComponent<Image>().color = new Color(1, 1, 1, 0);        
     }
 
@@ -231,7 +232,7 @@ public class EventTypewriter : MonoBehaviour {
     string BetweenString(string startStr, string endStr, string text)
     {
         int Index1 = text.IndexOf(startStr);
-        int Index2 = text.IndexOf(endStr);
+        int Index2 = text.IndexOf(endStr, Index1);
         return text.Substring(Index1 + 1, Index2 - Index1 - 1);
     }
 
@@ -461,6 +462,9 @@ public class EventTypewriter : MonoBehaviour {
         }
         else
         {
+            //打ち終わる前に進めた時は残りの演出を出す
+            EventEffect();
+
             //矢印表示
             arrowFlg = true;
 

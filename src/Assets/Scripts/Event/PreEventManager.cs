@@ -66,6 +66,8 @@ public class PreEventManager : MonoBehaviour {
     /// </summary>
     public void PreEventNoSelectAlert()
     {
+        eventparam = null;
+
         //アラート表示
         GameObject obj = Instantiate(preEventgAlert);
         obj.transform.SetParent(GameObject.Find("ui_popup_place").transform);

@@ -86,6 +86,7 @@ public class KakinReformWindow : MonoBehaviour {
 
 	//背景着せ替えの表示
 	private void ChangeReform(){
+		StopCoroutine("ChangeReformProc");
 		StartCoroutine("ChangeReformProc");
 	}
 

@@ -76,6 +76,7 @@ public class YearEventTypewriter : MonoBehaviour {
 		this.i = 0;
 		this.typewriteFlg = true;
         this.arrowFlg = false;
+		iTween.Stop(gameObject);
 		this.msgArrow.GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
 	}
 

@@ -125,6 +125,7 @@ public class ScheduleButton : MonoBehaviour {
 			} 
 			else 
 			{
+				longtapFlg = false ;
 				return;
 			}
 		}

@@ -576,7 +576,7 @@ public class AdventureBattleProc : MonoBehaviour {
 					InputCommand(SWIPE_DIRECTION.LEFT);
 
 				}
-			} else {
+			} else if(swipePos.y != 0) {
 				if(swipePos.y > 0) {
 
 					InputCommand(SWIPE_DIRECTION.UP);
@@ -769,11 +769,11 @@ public class AdventureBattleProc : MonoBehaviour {
 
 		bossHP -= dmg;
 		// HP判定
-		if(bossHP < 0) {
+		if(bossHP <= 0) {
 			// HPが0
 			bossObj.GetComponent<BossManager>().ChangeStatus (BossManager.MOB_STATUS.DEATH);
 		} else {
-			// HPが0以上のときはダメージモーション
+			// HPが0より大きいときはダメージモーション
 			bossObj.GetComponent<BossManager>().ChangeStatus (BossManager.MOB_STATUS.DAMAGE);
 		}
 	}

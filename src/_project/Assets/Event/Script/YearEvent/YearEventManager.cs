@@ -179,6 +179,7 @@ public class YearEventManager : MonoBehaviour {
 
             Texture2D tex2D = www.textureNonReadable;
             this.discription = Sprite.Create(tex2D, new Rect(0, 0, tex2D.width, tex2D.height), Vector2.zero);
+            www.Dispose();
         }
     }
 

@@ -46,7 +46,7 @@ public class AlbumEndingSet : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		maxPage = Mathf.FloorToInt(Constant.MAX_ENDING_COUNT/ENDING_IN_PAGE);
+		maxPage = Mathf.FloorToInt((Constant.MAX_ENDING_COUNT - 1)/ENDING_IN_PAGE);
 		MakeEndingPage();
 
 		int cnt = 0;

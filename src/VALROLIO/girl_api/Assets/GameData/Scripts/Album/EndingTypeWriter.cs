@@ -48,6 +48,7 @@ public class EndingTypeWriterForAlbum : MonoBehaviour
 			i = 0;
 			typewriteFlg = true;
 			arrowFlg = false;
+			iTween.Stop(gameObject);
 		}
 	}
 
