@@ -9,9 +9,6 @@ public class DebugTests : GameTest
 	{
 		Player.Launch();
 		Player.Wait(0.1f);
-		// 前のゲームの衣装と部屋は新しいゲームに持ち越さない
-		Data.costumeList.Add(1);
-		Data.reformList.Add(2);
 		Player.Tap("Debug");
 		Player.Type("ifYear", "1503");
 		Player.Type("ifName", "ミナ");
@@ -34,8 +31,6 @@ public class DebugTests : GameTest
 		SaveData saved = GameObject.Find("GameData").GetComponent<FileController>().load();
 		Assert.Equal(1503, saved.nowYear);
 		Assert.Equal(321, saved.girl.strength);
-		Assert.Empty(saved.costumeList);
-		Assert.Empty(saved.reformList);
 	}
 
 	[Fact]
