@@ -77,7 +77,7 @@ public class AlbumDetail : MonoBehaviour {
         
         this.CreateSheets();
 
-        ((GameObject)this.transform.Find("detailFrame/roombg").gameObject).GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<UnityEngine.Sprite>( Constant.REFROM_IMG_PATH + "bg_home_0") ;
+        this.transform.Find("detailFrame/roombg").gameObject.GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<UnityEngine.Sprite>( Constant.REFROM_IMG_PATH + "bg_home_0") ;
     }
     
     //タブごとのシート作成

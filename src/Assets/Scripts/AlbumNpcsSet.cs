@@ -95,7 +95,7 @@ public class AlbumNpcsSet : MonoBehaviour {
 			b.transform.localPosition = POSITION_BUTTON_FIVE[i];
 			b.name = "btnNpc_" + (page * CHARA_IN_PAGE + i);
 
-			b.GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite>(Constant.ALBUM_NPCS_LIST_FILE + (page * CHARA_IN_PAGE + i));
+			b.GetComponent<Image>().sprite = Resources.Load<Sprite>(Constant.ALBUM_NPCS_LIST_FILE + (page * CHARA_IN_PAGE + i));
 			b.GetComponent<Button>().enabled = true;
 		}
 	}

@@ -84,9 +84,9 @@ public class HistoryStatusWindow : MonoBehaviour {
 			Constant.ALBUM_FILE_HISTORY_CHARA + albumSet.activeHistoryGirl.step.ToString("00"));
 		//こっちは色で透明から不透明へ
 		Hashtable hash = new Hashtable();
-		hash.Add("from", (float) 0);
-		hash.Add("to", (float)1);
-		hash.Add("time", (float)0.5);
+		hash.Add("from", 0f);
+		hash.Add("to", 1f);
+		hash.Add("time", 0.5f);
 		hash.Add("onupdate", "FadeChara");
 		iTween.ValueTo(gameObject, hash);
 

@@ -92,7 +92,7 @@ public class ItemManager : MonoBehaviour
 		itemController = game.GetComponent<ItemController>();
 		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
 		
-		if ((bool)GoogleAnalytics.instance)
+		if (GoogleAnalytics.instance)
 		{
 			GoogleAnalytics.instance.LogScreen ("Bag");
 		}
