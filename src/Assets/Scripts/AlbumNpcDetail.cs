@@ -10,7 +10,7 @@ public class AlbumNpcDetail : MonoBehaviour {
 	public Text charaJob;
 	public Text charaDesc;
 
-	private Vector2 charaPosi = new Vector2(0x7f, 7);
+	private Vector2 charaPosi = new Vector2(127, 7);
 	private float charaMagnify = 0.55f;
 
 	// Use this for initialization
