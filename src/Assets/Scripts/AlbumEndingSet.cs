@@ -27,7 +27,7 @@ public class AlbumEndingSet : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		name = Constant.ALBUM_SET_NAME[4];
+		name = Constant.ALBUM_SET_NAME[(int) Constant.ALBUM_SETS.ENDING];
 
 		game = GameObject.FindGameObjectWithTag("GameData");
 		gameData = game.GetComponent<GameData>();

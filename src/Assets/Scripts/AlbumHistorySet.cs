@@ -33,7 +33,7 @@ public class AlbumHistorySet : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		name = Constant.ALBUM_SET_NAME[3];
+		name = Constant.ALBUM_SET_NAME[(int) Constant.ALBUM_SETS.HIST];
 
 		gameData = GameObject.FindGameObjectWithTag("GameData").GetComponent<GameData>();
 		musumeDataArry = gameData.saveData.girlsArray;

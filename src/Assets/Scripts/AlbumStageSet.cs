@@ -31,7 +31,7 @@ public class AlbumStageSet : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		name = Constant.ALBUM_SET_NAME[0];
+		name = Constant.ALBUM_SET_NAME[(int) Constant.ALBUM_SETS.DAUGHTER];
 
 		game = GameObject.FindGameObjectWithTag("GameData");
 		gameData = game.GetComponent<GameData>();

@@ -14,7 +14,7 @@ public class HistoryButton : MonoBehaviour
 		name = "historyList_" + count.ToString("0000");
 		itemImg.sprite = Resources.Load<Sprite>(Constant.ALBUM_HISTORY_UNDER_LIST_FILE + girlData.step);
 		nameTxt.text = girlData.name;
-		if(GameObject.Find(Constant.ALBUM_SET_NAME[3]).GetComponent<AlbumHistorySet>().musumeNo == count)
+		if(GameObject.Find(Constant.ALBUM_SET_NAME[(int)Constant.ALBUM_SETS.HIST]).GetComponent<AlbumHistorySet>().musumeNo == count)
 		{
 			selector.enabled = true;
 		}
@@ -32,7 +32,7 @@ public class HistoryButton : MonoBehaviour
 		SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.SELECT);
 		int albumNo = 0;
 		bool intTmp = int.TryParse(name.Replace("historyList_", string.Empty), out albumNo);
-		GameObject.Find(Constant.ALBUM_SET_NAME[3]).GetComponent<AlbumHistorySet>().SelectDaughter(albumNo);
+		GameObject.Find(Constant.ALBUM_SET_NAME[(int)Constant.ALBUM_SETS.HIST]).GetComponent<AlbumHistorySet>().SelectDaughter(albumNo);
 		selector.enabled = true;
 	}
 }
