@@ -58,7 +58,7 @@ public class ShopSellSet : MonoBehaviour
         {
             GameObject.Find("shop_place").transform.Find("SellSet").gameObject.SetActive(true);
             GameObject.Find("SellPanel").transform.FindChild("SellItemSet").gameObject.SetActive(true);
-            GameObject.Find("SellPanel").transform.FindChild("SellItemSet").GetComponent<ShopInfiniteScroll>().SetUpItem(190, sellItemArray,1);
+            GameObject.Find("SellPanel").transform.FindChild("SellItemSet").GetComponent<ShopInfiniteScroll>().SetUpItem(190, sellItemArray,(int)Constant.SHOP_TYPE.SELL);
         }
         else
         {
