@@ -321,7 +321,7 @@ public class ItemController : MonoBehaviour {
 		nonData.item_cd = 1000;
 		nonData.item_name = "なにもあげない";
 		nonData.description = "ここは心を鬼にしてプレゼントはあげないよ！";
-		nonData.item_type = 2;
+		nonData.item_type = (int)ITEM_TYPE.PRESENT;
 		nonData.favor = -10;
 		SaveData.MyItemData nonSendData = new SaveData.MyItemData();
 		nonSendData.itemDetail = nonData;

@@ -16,11 +16,11 @@ public class ItemAlert : MonoBehaviour {
 			selectItemData = itemData;
 
 			switch (selectItemData.itemDetail.item_type) {
-				case 0:
+				case (int)ItemDetailManager.ITEM_TYPE.NECKLACE:
 						text.text = "【"+selectItemData.itemDetail.item_name + "】" + "\r\nを装備します。" + "\r\n\r\nよろしいですか？";
 						break;
 
-				case 1:
+				case (int)ItemDetailManager.ITEM_TYPE.USE:
 						text.text = "【"+ selectItemData.itemDetail.item_name + "】" + "\r\nを使用します。" + "\r\n\r\nよろしいですか？";
 						break;
 			}
