@@ -7,12 +7,12 @@ public class KakinClothesScrollView : UIBehaviour, IInfiniteScrollSetup {
     private KakinItemController kakinItemController;
 
     public void OnPostSetupItems() {
-        var iTem = GetComponent<InfiniteScroll>();
-        iTem.onUpdateItem.AddListener(OnUpdateItem);
+        var infiniteScroll = GetComponent<InfiniteScroll>();
+        infiniteScroll.onUpdateItem.AddListener(OnUpdateItem);
         GetComponentInParent<ScrollRect>().movementType = ScrollRect.MovementType.Elastic;
         var rt = GetComponent<RectTransform>(); 
         var size = rt.sizeDelta;
-        size.y = iTem.ItemScale * (kakinItemController.crystalClothesDataList.Count - 1);
+        size.y = infiniteScroll.ItemScale * (kakinItemController.crystalClothesDataList.Count - 1);
         rt.sizeDelta = size;
     }
 
