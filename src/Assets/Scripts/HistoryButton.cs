@@ -31,7 +31,7 @@ public class HistoryButton : MonoBehaviour
 	{
 		SoundManager.Instance.PlaySE(SoundManager.ENUM_SE.SELECT);
 		int albumNo = 0;
-		bool intTmp = int.TryParse(name.Replace("historyList_", string.Empty), out albumNo);
+		int.TryParse(name.Replace("historyList_", string.Empty), out albumNo);
 		GameObject.Find(Constant.ALBUM_SET_NAME[(int)Constant.ALBUM_SETS.HIST]).GetComponent<AlbumHistorySet>().SelectDaughter(albumNo);
 		selector.enabled = true;
 	}
