@@ -104,7 +104,7 @@ public class EventController : MonoBehaviour {
 		}
 
 		void JudgeBirthEvent(){
-				if (gameData.activeGirl.age != MAIN_STORY_EVENT_MONTH) {
+				if (gameData.activeGirl.age != 12) {
 						birthEventFlg = true;
 						EventOccurs(eventData.sheets[localize.localType].list[0]);
 				}
