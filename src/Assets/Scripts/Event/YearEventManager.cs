@@ -759,7 +759,7 @@ public class YearEventManager : MonoBehaviour {
         {
             this.battleChara.GetComponent<EventAction>().StopChara();
             this.eventParam = this.eventData.sheets[this.localize.localType].list[BATTLE_EVENT_FINAL_LINE];
-            this.opponentName = Constant.OPPONENT_NAME[UnityEngine.Random.Range(5, DANCE_EVENT_SEMI_FINAL_LINE_HARD)];
+            this.opponentName = Constant.OPPONENT_NAME[UnityEngine.Random.Range(5, Constant.OPPONENT_NAME.Length)];
             this.CreateOpponent();
         }
         this.StartMessage();
