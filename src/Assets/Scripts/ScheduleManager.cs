@@ -490,8 +490,8 @@ public class ScheduleManager : MonoBehaviour
         int totalFatigue = 0;
         totalFatigue = this.girl.fatigue + selFatigue;
 
-        if (totalFatigue > 1000) { totalFatigue = 1000; }
-        if (totalFatigue < 0) { totalFatigue = 0;  }
+        if (totalFatigue > Constant.MAX_FATIGUE) { totalFatigue = Constant.MAX_FATIGUE; }
+        if (totalFatigue < Constant.MIN_FATIGUE) { totalFatigue = Constant.MIN_FATIGUE;  }
 
         featureFatigue.GetComponent<Slider>().value = (float)totalFatigue;
 
