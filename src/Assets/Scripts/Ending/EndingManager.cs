@@ -45,9 +45,9 @@ public class EndingManager : MonoBehaviour {
 	}
 
     public void StartEnding(int endingLine) {
-        if (endingLine == 2) {
+        if (endingLine == (int)EndingSelectManager.END_NAME.BRAVE) {
             SoundManager.Instance.PlayBGM(SoundManager.ENUM_BGM.ENDING_TRUE, 0.6f, true);
-        } else if (endingLine == 5 || endingLine == 6) {
+        } else if (endingLine == (int)EndingSelectManager.END_NAME.BAD_1 || endingLine == (int)EndingSelectManager.END_NAME.BAD_2) {
             SoundManager.Instance.PlayBGM(SoundManager.ENUM_BGM.ENDING_BAD, 0.6f, true);
         } else {
             SoundManager.Instance.PlayBGM(SoundManager.ENUM_BGM.ENDING_NORMAL, 0.6f, true);
