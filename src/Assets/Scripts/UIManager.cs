@@ -540,37 +540,37 @@ public class UIManager : MonoBehaviour {
 			male.ending = 99;
 			if(male.age > 21) {
 				male.ending = UnityEngine.Random.Range(0, 20);
-				male.stage_3 = UnityEngine.Random.Range((int)1, (int)6);
-				male.stage_2 = UnityEngine.Random.Range((int)1, (int)6);
-				male.stage_1 = UnityEngine.Random.Range((int)1, (int)6);
+				male.stage_3 = UnityEngine.Random.Range(1, 6);
+				male.stage_2 = UnityEngine.Random.Range(1, 6);
+				male.stage_1 = UnityEngine.Random.Range(1, 6);
 				male.step = 10 + male.stage_3;
 				
 			} else if(male.age > 19) {
-				male.stage_3 = UnityEngine.Random.Range((int)1, (int)6);
-				male.stage_2 = UnityEngine.Random.Range((int)1, (int)6);
-				male.stage_1 = UnityEngine.Random.Range((int)1, (int)6);
+				male.stage_3 = UnityEngine.Random.Range(1, 6);
+				male.stage_2 = UnityEngine.Random.Range(1, 6);
+				male.stage_1 = UnityEngine.Random.Range(1, 6);
 				male.step = male.stage_3 + 10;
 
 			} else if(male.age > 16) {
-				male.stage_2 = UnityEngine.Random.Range((int)1, (int)6);
-				male.stage_1 = UnityEngine.Random.Range((int)1, (int)6);
+				male.stage_2 = UnityEngine.Random.Range(1, 6);
+				male.stage_1 = UnityEngine.Random.Range(1, 6);
 				male.step = male.stage_2 + 5;
 
 			} else if(male.age > 13) {
-				male.stage_1 = UnityEngine.Random.Range((int)1, (int)6);
+				male.stage_1 = UnityEngine.Random.Range(1, 6);
 				male.step = male.stage_1;
 			}
 			male.strength = i;
-			male.intelligence = UnityEngine.Random.Range((int)-1000, (int)1001);		// 知力
-			male.dextality = UnityEngine.Random.Range((int)-1000, (int)1001);				// 器用
-			male.appeal = UnityEngine.Random.Range((int)-1000, (int)1001);				// 感応
-			male.moral = UnityEngine.Random.Range((int)-1000, (int)1001);				// 人望
-			male.renown	= UnityEngine.Random.Range((int)0, (int)1001);				// 名声
-			male.bust = UnityEngine.Random.Range((int)50, (int)120);
-			male.waist = UnityEngine.Random.Range((int)50, (int)120);
-			male.hip = UnityEngine.Random.Range((int)50, (int)120);
-			male.height = UnityEngine.Random.Range((int)100, (int)200);
-			male.weight = UnityEngine.Random.Range((int)50, (int)120);
+			male.intelligence = UnityEngine.Random.Range(-1000, 1001);		// 知力
+			male.dextality = UnityEngine.Random.Range(-1000, 1001);				// 器用
+			male.appeal = UnityEngine.Random.Range(-1000, 1001);				// 感応
+			male.moral = UnityEngine.Random.Range(-1000, 1001);				// 人望
+			male.renown	= UnityEngine.Random.Range(0, 1001);				// 名声
+			male.bust = UnityEngine.Random.Range(50, 120);
+			male.waist = UnityEngine.Random.Range(50, 120);
+			male.hip = UnityEngine.Random.Range(50, 120);
+			male.height = UnityEngine.Random.Range(100, 200);
+			male.weight = UnityEngine.Random.Range(50, 120);
 
 
 			year = year + male.age - 12;
