@@ -236,7 +236,7 @@ public class CharactorTap : MonoBehaviour {
         ArrayList randomData = new ArrayList();
         for (int i = 0; i < tapDatas.Count; i++) {
             CharaTapData.Param param = (CharaTapData.Param)tapDatas[i];
-            if (param.place == 0) {
+            if (param.place == (int)Constant.TAP_PLACE.HEAD) {
                 randomData.Add(param);
             }
         }
@@ -257,7 +257,7 @@ public class CharactorTap : MonoBehaviour {
         ArrayList randomData = new ArrayList();
         for (int i = 0; i < tapDatas.Count; i++) {
             CharaTapData.Param param = (CharaTapData.Param)tapDatas[i];
-            if (param.place == 1) {
+            if (param.place == (int)Constant.TAP_PLACE.BUST) {
                 randomData.Add(param);
             }
         }
@@ -278,7 +278,7 @@ public class CharactorTap : MonoBehaviour {
         ArrayList randomData = new ArrayList();
         for (int i = 0; i < tapDatas.Count; i++) {
             CharaTapData.Param param = (CharaTapData.Param)tapDatas[i];
-            if (param.place == 2) {
+            if (param.place == (int)Constant.TAP_PLACE.OTHER) {
                 randomData.Add(param);
             }
         }
