@@ -14,8 +14,8 @@ public class AlbumDebug : MonoBehaviour {
 	/// ステージ・アイテム・エンディングを全て開放する
 	/// </summary>
 	public void PushDebug(){
-		for(int stage = 0; stage < 3; stage++){
-			for(int type = 0; type < 5; type++){
+		for(int stage = 0; stage < Constant.STAGE_NUM; stage++){
+			for(int type = 0; type < Constant.STAGE_TYPE; type++){
 				gameData.unlockStageData[stage, type] = true;
 			}
 		}
