@@ -197,7 +197,7 @@ public class MainScreenTests : GameTest
 		Restart();
 		StartPlaying(data => Assert.Equal(12, data.month));
 
-		// 13 歳の 12 月は物語のイベント (別の課題) が終わって月が進む: ここでは直接
+		// 13 歳の 12 月は物語のイベントが終わって月が進む: ここでは直接
 		Data.activeGirl.age = 13;
 		GameObject.Find("GameManager").GetComponent<GameManager>().PassTime();
 		Player.Wait(2);

@@ -92,7 +92,7 @@ public class ScheduleTests : GameTest
 			data.saveData.tutoFlg_adv = false;
 			data.month = 4;
 			data.activeGirl.jobCounts[0] = 29;
-			// 鍛冶屋ランク 1 の実績は取得済み (実績の演出は別の課題)
+			// 鍛冶屋ランク 1 の実績は取得済み (実績の演出はここでは見ない)
 			data.achieve_rank_job[0] = 1;
 		});
 		SaveData.GirlsData girl = Data.activeGirl;
