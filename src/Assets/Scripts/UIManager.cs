@@ -530,53 +530,53 @@ public class UIManager : MonoBehaviour {
 	}
 
 	public void TestManyMusume() {
-		SaveData.GirlsData male = null;
+		SaveData.GirlsData musume = null;
 		int year = gamedata.year;
 		int month = gamedata.month;
 		for(int i = 0; i < 40; i ++) {
-			male = new SaveData.GirlsData();
-			male.name = "娘っこ" + i.ToString("000");
-			male.age= UnityEngine.Random.Range(12,23);
-			male.ending = 99;
-			if(male.age > 21) {
-				male.ending = UnityEngine.Random.Range(0, 20);
-				male.stage_3 = UnityEngine.Random.Range(1, 6);
-				male.stage_2 = UnityEngine.Random.Range(1, 6);
-				male.stage_1 = UnityEngine.Random.Range(1, 6);
-				male.step = 10 + male.stage_3;
+			musume = new SaveData.GirlsData();
+			musume.name = "娘っこ" + i.ToString("000");
+			musume.age= UnityEngine.Random.Range(12,23);
+			musume.ending = 99;
+			if(musume.age > 21) {
+				musume.ending = UnityEngine.Random.Range(0, 20);
+				musume.stage_3 = UnityEngine.Random.Range(1, 6);
+				musume.stage_2 = UnityEngine.Random.Range(1, 6);
+				musume.stage_1 = UnityEngine.Random.Range(1, 6);
+				musume.step = 10 + musume.stage_3;
 				
-			} else if(male.age > 19) {
-				male.stage_3 = UnityEngine.Random.Range(1, 6);
-				male.stage_2 = UnityEngine.Random.Range(1, 6);
-				male.stage_1 = UnityEngine.Random.Range(1, 6);
-				male.step = male.stage_3 + 10;
+			} else if(musume.age > 19) {
+				musume.stage_3 = UnityEngine.Random.Range(1, 6);
+				musume.stage_2 = UnityEngine.Random.Range(1, 6);
+				musume.stage_1 = UnityEngine.Random.Range(1, 6);
+				musume.step = musume.stage_3 + 10;
 
-			} else if(male.age > 16) {
-				male.stage_2 = UnityEngine.Random.Range(1, 6);
-				male.stage_1 = UnityEngine.Random.Range(1, 6);
-				male.step = male.stage_2 + 5;
+			} else if(musume.age > 16) {
+				musume.stage_2 = UnityEngine.Random.Range(1, 6);
+				musume.stage_1 = UnityEngine.Random.Range(1, 6);
+				musume.step = musume.stage_2 + 5;
 
-			} else if(male.age > 13) {
-				male.stage_1 = UnityEngine.Random.Range(1, 6);
-				male.step = male.stage_1;
+			} else if(musume.age > 13) {
+				musume.stage_1 = UnityEngine.Random.Range(1, 6);
+				musume.step = musume.stage_1;
 			}
-			male.strength = i;
-			male.intelligence = UnityEngine.Random.Range(-1000, 1001);		// 知力
-			male.dextality = UnityEngine.Random.Range(-1000, 1001);				// 器用
-			male.appeal = UnityEngine.Random.Range(-1000, 1001);				// 感応
-			male.moral = UnityEngine.Random.Range(-1000, 1001);				// 人望
-			male.renown	= UnityEngine.Random.Range(0, 1001);				// 名声
-			male.bust = UnityEngine.Random.Range(50, 120);
-			male.waist = UnityEngine.Random.Range(50, 120);
-			male.hip = UnityEngine.Random.Range(50, 120);
-			male.height = UnityEngine.Random.Range(100, 200);
-			male.weight = UnityEngine.Random.Range(50, 120);
+			musume.strength = i;
+			musume.intelligence = UnityEngine.Random.Range(-1000, 1001);		// 知力
+			musume.dextality = UnityEngine.Random.Range(-1000, 1001);				// 器用
+			musume.appeal = UnityEngine.Random.Range(-1000, 1001);				// 感応
+			musume.moral = UnityEngine.Random.Range(-1000, 1001);				// 人望
+			musume.renown	= UnityEngine.Random.Range(0, 1001);				// 名声
+			musume.bust = UnityEngine.Random.Range(50, 120);
+			musume.waist = UnityEngine.Random.Range(50, 120);
+			musume.hip = UnityEngine.Random.Range(50, 120);
+			musume.height = UnityEngine.Random.Range(100, 200);
+			musume.weight = UnityEngine.Random.Range(50, 120);
 
 
-			year = year + male.age - 12;
-			male.endYear = year;
-			male.endMonth = month;
-			gamedata.saveData.girlsArray.Add (male);
+			year = year + musume.age - 12;
+			musume.endYear = year;
+			musume.endMonth = month;
+			gamedata.saveData.girlsArray.Add (musume);
 		}
 	}
 }
